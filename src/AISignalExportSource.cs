@@ -1,0 +1,12 @@
+namespace VELROLIN
+{
+	/// <summary>
+	/// StartTrig is 0 and SampleClock is 1 from declaration order, so new members belong at the
+	/// end.
+	/// </summary>
+	public enum AISignalExportSource
+	{
+		StartTrig,
+		SampleClock
+	}
+}
