@@ -1,12 +1,12 @@
 namespace VELROLIN
 {
 	/// <summary>
-	/// StartTrig is 0 and SampleClock is 1 from declaration order, so new members belong at the
+	/// StartTrigger is 0 and SampleClock is 1 from declaration order, so new members belong at the
 	/// end.
 	/// </summary>
 	public enum AISignalExportSource
 	{
-		StartTrig,
+		StartTrigger,
 		SampleClock
 	}
 }

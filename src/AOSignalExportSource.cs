@@ -1,11 +1,11 @@
 namespace VELROLIN
 {
 	/// <summary>
-	/// StartTrig is 0 and SampleClock is 1 by declaration order.
+	/// StartTrigger is 0 and SampleClock is 1 by declaration order.
 	/// </summary>
 	public enum AOSignalExportSource
 	{
-		StartTrig,
+		StartTrigger,
 		SampleClock
 	}
 }

@@ -214,9 +214,8 @@ namespace VELROLIN
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
             }
-            // All readValues.Length entries are filled from the 16-byte buffer, so a caller array
-            // longer than 16 throws IndexOutOfRange.
-            for (int i = 0; i < readValues.Length; i++)
+            // One entry per added channel is filled, in the order of Channels.
+            for (int i = 0; i < Channels.Count; i++)
             {
                 readValues[i] = (_allLineValues[i] == 1 ? true : false);
             }
