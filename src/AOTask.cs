@@ -40,12 +40,12 @@ namespace VELROLIN
             set
             {
                 // A requested rate must be greater than 0 and no higher than the device's
-                // MaxUpdateRate.
-                _adjustedUpdateRate = value;
-                if (_adjustedUpdateRate <= 0 || _adjustedUpdateRate > _devHandle.MaxUpdateRate)
+                // MaxUpdateRate. A refused rate is not stored, so the rate before stays.
+                if (value <= 0 || value > _devHandle.MaxUpdateRate)
                 {
                     throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "UpdateRate invalid");
                 }
+                _adjustedUpdateRate = value;
             }
         }
 
