@@ -105,14 +105,14 @@ namespace VELROLIN
                 return _devHandle.BoardClockRate / divisor;
             }
             set {
-                // The value is stored before it is checked. An invalid value still throws, but it
-                // stays in _adjustedSampleRate, and the getter and ConfigSampleRate will use it.
-                this._adjustedSampleRate = value;
-                if (_adjustedSampleRate <= 0 ||
-                    _adjustedSampleRate > _devHandle.MaxSampleRateSingleChannel)
+                // The value is checked before it is stored, so a refused rate leaves the rate
+                // before it.
+                if (value <= 0 ||
+                    value > _devHandle.MaxSampleRateSingleChannel)
                 {
                     throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "SampleRate invalid");
                 }
+                this._adjustedSampleRate = value;
             }
         }
      
@@ -434,9 +434,8 @@ namespace VELROLIN
         }
         public void ReadData(ref double[] buf, int timeout = -1)
         {
-            // The full array length is passed as samples per channel. With more than one channel
-            // this fails the size check unless the count is 1.
-            ReadData(ref buf, buf.Length, timeout);
+            // Samples per channel is length divided by channel count, as in ReadRawData.
+            ReadData(ref buf, buf.Length / Channels.Count, timeout);
         }
 
         /// <summary>
@@ -683,8 +682,9 @@ namespace VELROLIN
         public void ReadSinglePoint(ref double[] readValues)
         {
             int result = 0;
-            // The array may be shorter than the channel count, but not longer.
-            if (readValues.Length > Channels.Count)
+            // The driver fills one value per channel, so the array may be longer than the channel
+            // count, but not shorter.
+            if (readValues.Length < Channels.Count)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer, "InvalidUserDataBuffer!");
             }
@@ -755,7 +755,7 @@ namespace VELROLIN
         public void ReadRawSinglePoint(ref Int16[] readValues)
         {
             int result = 0;
-            if (readValues.Length > this.Channels.Count)
+            if (readValues.Length < this.Channels.Count)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer, "InvalidUserDataBuffer!");
             }
@@ -829,6 +829,21 @@ namespace VELROLIN
 
         public Boolean WaitUntilDone(int timeout = -1)
         {
+            // Only a finite acquisition has an end: wait until all its samples are in or the
+            // timeout (ms, -1 without limit) passes.
+            if (Mode != AIMode.Finite)
+            {
+                return true;
+            }
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (TransferedSamples < (ulong)SamplesToAcquire)
+            {
+                if (timeout >= 0 && watch.ElapsedMilliseconds >= timeout)
+                {
+                    return false;
+                }
+                Thread.Sleep(1);
+            }
             return true;
         }
        
@@ -846,7 +861,7 @@ namespace VELROLIN
                 throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
 
-            this.ConfigBandwidth();
+            result = this.ConfigBandwidth();
             if (result != 0)
             {
                 throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));

@@ -20,6 +20,17 @@
 /* Error codes, as in src/JYError.cs. */
 #define Error_DeviceNameInvalid         (-10008)
 #define Error_DeviceHandleInvalid       (-10009)
+#define Error_ParamInvalid              (-10025)
+#define Error_AI_ChannelNumberInvalid   (-10101)
+#define Error_AI_ChannelCountInvalid    (-10102)
+#define Error_AI_VoltageRangInvalid     (-10105)
+#define Error_AI_SampleRateInvalid      (-10113)
+#define Error_AI_UnSupportSampleMode    (-10116)
+#define Error_AI_SamplesToAcquireInvalid (-10117)
+#define Error_AI_TriggerTypeInvalid     (-10124)
+#define Error_AI_DigitalTriggerSourceInvalid (-10126)
+#define Error_AI_NotStart               (-10133)
+#define Error_AI_ReadDataTimeOut        (-10134)
 #define Error_AO_ChannelNumberInvalid   (-10201)
 #define Error_AO_ChannelCountInvalid    (-10202)
 #define Error_AO_VoltageRangInvalid     (-10205)
@@ -317,12 +328,12 @@ static double ao_rate(void)
     return ao.clock_source == 1 ? ao.expected_rate : ao.rate;
 }
 
-/* Samples per channel put out since the trigger, before any end of the output. */
-static uint64_t ao_elapsed(void)
+/* Samples per channel put out from the trigger until time t, before any end of the output. */
+static uint64_t ao_elapsed(double t)
 {
-    if (!ao.task.started || !ao.task.triggered || ao.mode == 3)
+    if (!ao.task.started || !ao.task.triggered || ao.mode == 3 || t < ao.task.t0)
         return 0;
-    return (uint64_t)floor((now() - ao.task.t0) * ao_rate());
+    return (uint64_t)floor((t - ao.task.t0) * ao_rate());
 }
 
 static uint64_t ao_waveform_samples(void)
@@ -332,7 +343,7 @@ static uint64_t ao_waveform_samples(void)
 
 static uint64_t ao_transferred(void)
 {
-    uint64_t i = ao_elapsed(), n = ao_waveform_samples();
+    uint64_t i = ao_elapsed(now()), n = ao_waveform_samples();
     if (ao.mode == 0 && i > ao.samples_to_update)
         return ao.samples_to_update;
     if (ao.mode == 2 && i > n)
@@ -342,7 +353,29 @@ static uint64_t ao_transferred(void)
 
 static int ao_finite_done(void)
 {
-    return ao.mode == 0 && ao_elapsed() >= ao.samples_to_update;
+    return ao.mode == 0 && ao_elapsed(now()) >= ao.samples_to_update;
+}
+
+/* The voltage on AO channel ch at time t. */
+static double ao_output(int ch, double t)
+{
+    double v = ao.level[ch];
+    int k = -1;
+    for (uint32_t j = 0; j < ao.nch; j++)
+        if (ao.ch[j] == ch)
+            k = (int)j;
+    uint64_t n = ao_waveform_samples();
+    if (k >= 0 && ao.task.started && ao.task.triggered && ao.mode != 3 && n > 0 && t >= ao.task.t0)
+    {
+        uint64_t i = ao_elapsed(t);
+        if (ao.mode == 0 && i >= ao.samples_to_update)
+            v = ao.complete_state == 1 ? ao.wave[((ao.samples_to_update - 1) % n) * ao.nch + k] : 0.0;
+        else if (ao.mode == 2 && i >= n)
+            v = ao.wave[(n - 1) * ao.nch + k];
+        else
+            v = ao.wave[(i % n) * ao.nch + k];
+    }
+    return ao.cal_disabled ? v + 0.005 : v;
 }
 
 EXPORT int VELROLIN_AO_EnableChannel(void *hDevice, uint32_t channelCount, const uint8_t *channels)
@@ -490,7 +523,7 @@ EXPORT int VELROLIN_AO_CheckBufferStatus(void *hDevice, uint32_t *avaliableSampl
     uint64_t transferred = ao_transferred(), n = ao_waveform_samples();
     *transferedSamples = transferred;
     *avaliableSamples = (uint32_t)(AO_BUFFER - (n > transferred ? n - transferred : 0));
-    *overrun = ao.mode == 2 && ao_elapsed() > n;
+    *overrun = ao.mode == 2 && ao_elapsed(now()) > n;
     return 0;
 }
 
@@ -536,14 +569,266 @@ EXPORT int VELROLIN_AO_ExportSampleClock(void *hDevice, uint8_t enable)
     return 0;
 }
 
+/* -------------------------------------------------------- Analog input */
+
+#define AI_BUFFER 5242880
+
+static struct
+{
+    task_t task;
+    uint8_t ch[16];
+    double low[16], high[16];
+    uint32_t nch;
+    int mode;               /* 0 Finite, 1 Continuous, 2 Single */
+    double rate;
+    int clock_source;
+    double expected_rate;
+    uint32_t samples_to_acquire;
+    int cal_disabled;
+    uint64_t read;          /* samples per channel read */
+} ai = { .task = { .trigger_export = -1 }, .rate = 1000, .samples_to_acquire = 1 };
+
+static double ai_rate(void)
+{
+    return ai.clock_source == 1 ? ai.expected_rate : ai.rate;
+}
+
+/* Samples per channel acquired since the trigger. */
+static uint64_t ai_acquired(void)
+{
+    if (!ai.task.started || !ai.task.triggered)
+        return 0;
+    uint64_t acquired = (uint64_t)floor((now() - ai.task.t0) * ai_rate());
+    if (ai.mode == 0 && acquired > ai.samples_to_acquire)
+        return ai.samples_to_acquire;
+    return acquired;
+}
+
+/* The value of the k-th enabled channel at time t: AI 0 and 1 read AO 0 and 1, the rest 0 V. */
+static double ai_value(uint32_t k, double t)
+{
+    double v = ai.ch[k] < 2 ? ao_output(ai.ch[k], t) : 0.0;
+    if (ai.cal_disabled)
+        v += 0.005;
+    return v < ai.low[k] ? ai.low[k] : v > ai.high[k] ? ai.high[k] : v;
+}
+
+static int16_t raw(double v)
+{
+    return (int16_t)lround(v / 10 * 32767);
+}
+
+/* Waits for n unread samples per channel, the end of a finite acquisition or the timeout, then
+ * hands out the samples per channel that there are, from the oldest unread, to put(). */
+static int ai_read(uint32_t n, int timeOut, uint32_t *actualRead, void (*put)(void *, size_t, double), void *buf)
+{
+    if (!ai.task.started)
+        return Error_AI_NotStart;
+    double start = now();
+    while (ai_acquired() - ai.read < n &&
+           !(ai.mode == 0 && ai_acquired() == ai.samples_to_acquire) && !timed_out(start, timeOut))
+    {
+        pause_unlocked();
+        poll_triggers();
+    }
+    uint64_t count = ai_acquired() - ai.read;
+    if (count > n)
+        count = n;
+    *actualRead = (uint32_t)count;
+    if (count == 0)
+        return Error_AI_ReadDataTimeOut;
+    for (uint64_t i = 0; i < count; i++)
+        for (uint32_t k = 0; k < ai.nch; k++)
+            put(buf, i * ai.nch + k, ai_value(k, ai.task.t0 + (ai.read + i) / ai_rate()));
+    ai.read += count;
+    return 0;
+}
+
+static void put_double(void *buf, size_t i, double v) { ((double *)buf)[i] = v; }
+static void put_raw(void *buf, size_t i, double v) { ((int16_t *)buf)[i] = raw(v); }
+
+/* Hands the value now of every enabled channel (channel -1) or of one to put(). */
+static int ai_read_single(int channel, void (*put)(void *, size_t, double), void *buf)
+{
+    if (!ai.task.started)
+        return Error_AI_NotStart;
+    for (uint32_t k = 0; k < ai.nch; k++)
+    {
+        if (channel == -1)
+            put(buf, k, ai_value(k, now()));
+        else if (ai.ch[k] == channel)
+        {
+            put(buf, 0, ai_value(k, now()));
+            return 0;
+        }
+    }
+    return channel == -1 ? 0 : Error_AI_ChannelNumberInvalid;
+}
+
+EXPORT int VELROLIN_AI_EnableChannel(void *hDevice, uint32_t channelCount, const uint8_t *channels,
+                                     const double *lowRegion, const double *highRegion)
+{
+    ENTER(hDevice);
+    if (channelCount < 1 || channelCount > 16)
+        return Error_AI_ChannelCountInvalid;
+    for (uint32_t i = 0; i < channelCount; i++)
+    {
+        if (channels[i] > 15)
+            return Error_AI_ChannelNumberInvalid;
+        if (!(lowRegion[i] < highRegion[i] && lowRegion[i] >= -10 && highRegion[i] <= 10))
+            return Error_AI_VoltageRangInvalid;
+    }
+    memcpy(ai.ch, channels, channelCount);
+    memcpy(ai.low, lowRegion, channelCount * sizeof(double));
+    memcpy(ai.high, highRegion, channelCount * sizeof(double));
+    ai.nch = channelCount;
+    return 0;
+}
+
+EXPORT int VELROLIN_AI_SetMode(void *hDevice, int mode)
+{
+    ENTER(hDevice);
+    if (mode < 0 || mode > 2)
+        return Error_AI_UnSupportSampleMode;
+    ai.mode = mode;
+    return 0;
+}
+
+EXPORT int VELROLIN_AI_SetSampleRate(void *hDevice, double sampleRate, double *actualSampleRate)
+{
+    ENTER(hDevice);
+    if (!(sampleRate > 0 && sampleRate <= 250000))
+        return Error_AI_SampleRateInvalid;
+    ai.rate = 1e8 / floor(1e8 / sampleRate);
+    *actualSampleRate = ai.rate;
+    return 0;
+}
+
+EXPORT int VELROLIN_AI_SetSamplesToAcquire(void *hDevice, uint32_t sampleToAcquire)
+{
+    ENTER(hDevice);
+    if (sampleToAcquire < 1)
+        return Error_AI_SamplesToAcquireInvalid;
+    ai.samples_to_acquire = sampleToAcquire;
+    return 0;
+}
+
+EXPORT int VELROLIN_AI_SetSampleClock(void *hDevice, int sampleClockSource, double expectedRate)
+{
+    ENTER(hDevice);
+    ai.clock_source = sampleClockSource;
+    ai.expected_rate = expectedRate;
+    return 0;
+}
+
+EXPORT int VELROLIN_AI_SetBandwidth(void *hDevice, int bandWidth)
+{
+    ENTER(hDevice);
+    return bandWidth < 0 || bandWidth > 2 ? Error_ParamInvalid : 0;
+}
+
+EXPORT int VELROLIN_AI_SetStartTriggerType(void *hDevice, int triggerType)
+{
+    ENTER(hDevice);
+    return set_trigger_type(&ai.task, triggerType, Error_AI_TriggerTypeInvalid);
+}
+
+EXPORT int VELROLIN_AI_SetDigitalStartTrigger(void *hDevice, int triggerEdge, int triggerSrc)
+{
+    ENTER(hDevice);
+    return set_digital_trigger(&ai.task, triggerEdge, triggerSrc, Error_AI_DigitalTriggerSourceInvalid);
+}
+
+EXPORT int VELROLIN_AI_DisableCalibration(void *hDevice, uint8_t disableCal)
+{
+    ENTER(hDevice);
+    ai.cal_disabled = disableCal != 0;
+    return 0;
+}
+
+EXPORT int VELROLIN_AI_Start(void *hDevice)
+{
+    ENTER(hDevice);
+    start_task(&ai.task);
+    ai.read = 0;
+    return 0;
+}
+
+EXPORT int VELROLIN_AI_SendSoftTrigger(void *hDevice)
+{
+    ENTER(hDevice);
+    if (ai.task.type == 2)
+        trigger_now(&ai.task);
+    return 0;
+}
+
+EXPORT int VELROLIN_AI_ReadData(void *hDevice, double *dataBuffer, uint32_t dataLength, int timeOut,
+                                uint32_t *actualReadLength)
+{
+    ENTER(hDevice);
+    return ai_read(dataLength, timeOut, actualReadLength, put_double, dataBuffer);
+}
+
+EXPORT int VELROLIN_AI_ReadRawData(void *hDevice, int16_t *dataBuffer, uint32_t samplesToRead, int timeOut,
+                                   uint32_t *actualReadSamples)
+{
+    ENTER(hDevice);
+    return ai_read(samplesToRead, timeOut, actualReadSamples, put_raw, dataBuffer);
+}
+
+EXPORT int VELROLIN_AI_CheckBufferStatus(void *hDevice, uint32_t *avaliableSamples, uint64_t *transferedSamples,
+                                         int32_t *overrun)
+{
+    ENTER(hDevice);
+    uint64_t acquired = ai_acquired();
+    *avaliableSamples = (uint32_t)(acquired - ai.read);
+    *transferedSamples = acquired;
+    *overrun = ai.nch > 0 && acquired - ai.read > AI_BUFFER / ai.nch;
+    return 0;
+}
+
+EXPORT int VELROLIN_AI_ReadSinglePoint(void *hDevice, double *dataBuffer, int channelCount)
+{
+    ENTER(hDevice);
+    return ai_read_single(channelCount, put_double, dataBuffer);
+}
+
+EXPORT int VELROLIN_AI_ReadRawSinglePoint(void *hDevice, int16_t *dataBuffer, int channelCount)
+{
+    ENTER(hDevice);
+    return ai_read_single(channelCount, put_raw, dataBuffer);
+}
+
+EXPORT int VELROLIN_AI_Stop(void *hDevice)
+{
+    ENTER(hDevice);
+    ai.task.started = 0;
+    ai.task.triggered = 0;
+    return 0;
+}
+
+EXPORT int VELROLIN_AI_ExportTriggerSignal(void *hDevice, int des)
+{
+    ENTER(hDevice);
+    return export_trigger(&ai.task, des);
+}
+
+EXPORT int VELROLIN_AI_ExportSampleClock(void *hDevice, uint8_t enable)
+{
+    ENTER(hDevice);
+    ai.task.clock_export = enable != 0;
+    return 0;
+}
+
 /* ------------------------------------------------------ Shared by all parts */
 
 static int export_level(int n)
 {
-    return task_drives(&ao.task, n, 14);
+    return task_drives(&ao.task, n, 14) || task_drives(&ai.task, n, 15);
 }
 
 static void poll_triggers(void)
 {
     poll_digital(&ao.task);
+    poll_digital(&ai.task);
 }
