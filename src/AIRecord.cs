@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 
 namespace VELROLIN
 {
@@ -32,7 +33,7 @@ namespace VELROLIN
         {
             // The default file name comes from the current directory and the construction time, so
             // tasks created in the same second share one file.
-            FilePath = Environment.CurrentDirectory + "\\" + DateTime.Now.ToString(@"yyyy-MM-dd_HHmmss") + ".bin";
+            FilePath = Path.Combine(Environment.CurrentDirectory, DateTime.Now.ToString(@"yyyy-MM-dd_HHmmss") + ".bin");
             FileFormat = FileFormat.Bin;
             Mode = RecordMode.Finite;
             // Length is in seconds. It sets the finite record length as rate times Length points.

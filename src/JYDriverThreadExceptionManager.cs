@@ -20,6 +20,17 @@ namespace VELROLIN
         }
 
         /// <summary>
+        /// Hands over an exception from a worker thread.
+        /// </summary>
+        public void SetThreadException(Exception ex)
+        {
+            lock (_lock)
+            {
+                _exception = ex;
+            }
+        }
+
+        /// <summary>
         /// Throws the exception handed over, if any, and forgets it.
         /// </summary>
         public void ReportThreadExceptions()

@@ -623,9 +623,8 @@ namespace VELROLIN
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer, "InvalidUserDataBuffer!");
             }
            
-			// The whole buffer length is dequeued, not samplesPerChannel times the channel count.
-			// timeout is not used.
-			_circularBuffer.Dequeue(ref buf, buf.Length);
+			// samplesPerChannel times the channel count is dequeued. timeout is not used.
+			_circularBuffer.Dequeue(ref buf, samplesPerChannel * Channels.Count);
         }
 
         public void GetRecordPreviewData(ref double[,] buf, int timeout = -1)
@@ -662,9 +661,9 @@ namespace VELROLIN
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer,  "InvalidUserDataBuffer。");
             }
 
-            // As in the 2-D overload, buf.Length decides how many values are taken from the
+            // As in the 2-D overload, samplesPerChannel times the channel count is taken from the
             // preview buffer.
-            _circularBuffer.Dequeue(ref buf,buf.Length);
+            _circularBuffer.Dequeue(ref buf, samplesPerChannel * Channels.Count);
         }
 
         public void GetRecordPreviewData(ref double[] buf, int timeout = -1)
@@ -918,7 +917,7 @@ namespace VELROLIN
                 _WriteDateLength = 0;
                 
                 _threadException.ClearThreadExceptions();
-                _thdWriteDataFile = new Thread(WriteFileThread);
+                _thdWriteDataFile = new Thread(RecordThread);
                 // The file must be open and RecordDone set to true before the thread starts, or
                 // the loop would exit at once or write with no writer.
                 this.CreateRecordFile();
@@ -1210,11 +1209,28 @@ namespace VELROLIN
             GC.Collect();
         }
 
+        /// <summary>
+        /// Runs WriteFileThread. An error that ends it is handed to the caller's thread, which
+        /// raises it from GetRecordPreviewData or GetRecordStatus, and the file is closed all the
+        /// same.
+        /// </summary>
+        void RecordThread()
+        {
+            try
+            {
+                WriteFileThread();
+            }
+            catch (Exception ex)
+            {
+                _threadException.SetThreadException(ex);
+                CloseRecordFile();
+            }
+        }
+
         int CreateRecordFile()
         {
-            // OpenOrCreate does not truncate. A shorter recording into an existing file leaves the
-            // old bytes after the new data.
-            _fs = new FileStream(this.Record.FilePath, FileMode.OpenOrCreate);
+            // Create truncates an existing file, so a shorter recording leaves no old bytes behind.
+            _fs = new FileStream(this.Record.FilePath, FileMode.Create);
             _wt = new BinaryWriter(_fs);
             return 0;
         }
