@@ -118,14 +118,11 @@ namespace VELROLIN
         {
             int error = 0;
             int highValue = 0;
-            // With the pause trigger off, the polarity is forced to LowLevel so that a real level
-            // goes to the driver, and this change stays on the Pause object after Start.
+            // With the pause trigger off, LowLevel is sent so that a real level goes to the driver;
+            // Pause.ActivePolarity stays as the caller set it.
             bool isUsing = (Pause.ActivePolarity == LevelPolarity.None) ? false : true;
-            if (!isUsing)
-            {
-                Pause.ActivePolarity = LevelPolarity.LowLevel;
-            }
-            error = VELROLINImport.VELROLIN_CO_SetPauseTriggerLevel(Device.Handle, _channelID, Convert.ToByte(isUsing), (int)Pause.ActivePolarity);//设备暂停触发，暂停之后，计数不会改变
+            LevelPolarity polarity = isUsing ? Pause.ActivePolarity : LevelPolarity.LowLevel;
+            error = VELROLINImport.VELROLIN_CO_SetPauseTriggerLevel(Device.Handle, _channelID, Convert.ToByte(isUsing), (int)polarity);//设备暂停触发，暂停之后，计数不会改变
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));

@@ -44,6 +44,12 @@
 #define Error_DI_LineNumberInvalid      (-10301)
 #define Error_DI_NotStart               (-10327)
 #define Error_DO_LineNumberInvalid      (-10401)
+#define Error_CIO_ChannelInvalid        (-10501)
+#define Error_CIO_ConfigDirectionFailed (-10504)
+#define Error_CIO_ConfigCounterTypeFailed (-10505)
+#define Error_CIO_ReadValueTimeOut      (-10525)
+#define Error_CIO_PleaseWritedDataBeforeStart (-10534)
+#define Error_CIO_NotStart              (-10535)
 #define Error_PFI_LineInvalid           (-10602)
 
 /* One card; its address is the handle. One mutex guards all state. */
@@ -817,6 +823,229 @@ EXPORT int VELROLIN_AI_ExportSampleClock(void *hDevice, uint8_t enable)
 {
     ENTER(hDevice);
     ai.task.clock_export = enable != 0;
+    return 0;
+}
+
+/* ------------------------------------------------------------ Counters */
+
+/* CO channel k's output is wired to CI channel k's input. Ticks are of the 100 MHz time base. */
+static struct
+{
+    uint32_t high, low;     /* 0 until a frequency is set */
+    int count;              /* -1: no end */
+    int started;
+    double t0;              /* start of the run, or of its last frequency change */
+    uint64_t run_before;    /* pulses of this run before t0 */
+    uint64_t total;         /* pulses of the runs before this one */
+} co[2];
+
+static struct
+{
+    int type;               /* 0 edge count, 1 frequency or period, 2 pulse width, 3 edge separation,
+                             * 4 encoder X2, 5 encoder X4 */
+    int init, direction;
+    int started;
+    uint64_t base;          /* the wired CO's total at CI_Start */
+} ci[2];
+
+#define CHANNEL(c) if ((c) > 1) return Error_CIO_ChannelInvalid
+
+/* Pulses put out by this run of CO channel k. */
+static uint64_t co_run(uint32_t k)
+{
+    if (!co[k].started)
+        return 0;
+    uint64_t n = co[k].run_before + (uint64_t)floor((now() - co[k].t0) * 1e8 / ((double)co[k].high + co[k].low));
+    return co[k].count != -1 && n > (uint64_t)co[k].count ? (uint64_t)co[k].count : n;
+}
+
+/* Pulses put out by CO channel k over all its runs. */
+static uint64_t co_total(uint32_t k)
+{
+    return co[k].total + co_run(k);
+}
+
+static int co_done(uint32_t k)
+{
+    return co[k].count != -1 && co_run(k) >= (uint64_t)co[k].count;
+}
+
+static int check_pause_level(uint8_t enable, int level)
+{
+    return enable && (level < 0 || level > 1) ? Error_ParamInvalid : 0;
+}
+
+EXPORT int VELROLIN_CO_SetFrequency(void *hDevice, uint32_t channel, uint32_t highTicks, uint32_t lowTicks)
+{
+    ENTER(hDevice);
+    CHANNEL(channel);
+    if (highTicks < 1 || lowTicks < 1)
+        return Error_ParamInvalid;
+    if (co[channel].started)
+    {
+        co[channel].run_before = co_run(channel);
+        co[channel].t0 = now();
+    }
+    co[channel].high = highTicks;
+    co[channel].low = lowTicks;
+    return 0;
+}
+
+EXPORT int VELROLIN_CO_SetCounterParamet(void *hDevice, uint32_t channel, int pulseCount, int IdleState)
+{
+    ENTER(hDevice);
+    CHANNEL(channel);
+    (void)IdleState;
+    if (pulseCount != -1 && pulseCount < 1)
+        return Error_ParamInvalid;
+    co[channel].count = pulseCount;
+    return 0;
+}
+
+EXPORT int VELROLIN_CO_SetPauseTriggerLevel(void *hDevice, uint32_t channel, uint8_t enable, int pauseTriggerActiveLevel)
+{
+    ENTER(hDevice);
+    CHANNEL(channel);
+    return check_pause_level(enable, pauseTriggerActiveLevel);
+}
+
+EXPORT int VELROLIN_CO_Start(void *hDevice, uint32_t channel)
+{
+    ENTER(hDevice);
+    CHANNEL(channel);
+    if (co[channel].high == 0)
+        return Error_CIO_PleaseWritedDataBeforeStart;
+    co[channel].total = co_total(channel);
+    co[channel].run_before = 0;
+    co[channel].t0 = now();
+    co[channel].started = 1;
+    return 0;
+}
+
+EXPORT int VELROLIN_CO_Stop(void *hDevice, uint32_t channel)
+{
+    ENTER(hDevice);
+    CHANNEL(channel);
+    co[channel].total = co_total(channel);
+    co[channel].started = 0;
+    return 0;
+}
+
+EXPORT int VELROLIN_CO_WaitUntilDone(void *hDevice, uint32_t channel, uint8_t *done, int timeOut)
+{
+    ENTER(hDevice);
+    CHANNEL(channel);
+    if (!co[channel].started)
+        return Error_CIO_NotStart;
+    double start = now();
+    while (!co_done(channel) && !timed_out(start, timeOut))
+        pause_unlocked();
+    *done = (uint8_t)co_done(channel);
+    return 0;
+}
+
+EXPORT int VELROLIN_CI_SetCounterType(void *hDevice, uint32_t channel, int type)
+{
+    ENTER(hDevice);
+    CHANNEL(channel);
+    if (type < 0 || type > 5)
+        return Error_CIO_ConfigCounterTypeFailed;
+    ci[channel].type = type;
+    return 0;
+}
+
+EXPORT int VELROLIN_CI_SetCounterParamet(void *hDevice, uint32_t channel, int initCount, int countDirection)
+{
+    ENTER(hDevice);
+    CHANNEL(channel);
+    if (countDirection < 0 || countDirection > 2)
+        return Error_CIO_ConfigDirectionFailed;
+    ci[channel].init = initCount;
+    ci[channel].direction = countDirection;
+    return 0;
+}
+
+EXPORT int VELROLIN_CI_SetZReloadEnabled(void *hDevice, uint32_t channel, uint8_t ZReloadEnabled)
+{
+    ENTER(hDevice);
+    CHANNEL(channel);
+    (void)ZReloadEnabled;
+    return 0;
+}
+
+EXPORT int VELROLIN_CI_SetPauseTriggerLevel(void *hDevice, uint32_t channel, uint8_t enable, int pauseTriggerActiveLevel)
+{
+    ENTER(hDevice);
+    CHANNEL(channel);
+    return check_pause_level(enable, pauseTriggerActiveLevel);
+}
+
+EXPORT int VELROLIN_CI_SetEdgeCountEvent(void *hDevice, uint32_t channel, int idleState, uint32_t threshold)
+{
+    ENTER(hDevice);
+    CHANNEL(channel);
+    (void)idleState;
+    (void)threshold;
+    return 0;
+}
+
+EXPORT int VELROLIN_CI_Start(void *hDevice, uint32_t channel)
+{
+    ENTER(hDevice);
+    CHANNEL(channel);
+    ci[channel].base = co_total(channel);
+    ci[channel].started = 1;
+    return 0;
+}
+
+EXPORT int VELROLIN_CI_Stop(void *hDevice, uint32_t channel)
+{
+    ENTER(hDevice);
+    CHANNEL(channel);
+    ci[channel].started = 0;
+    return 0;
+}
+
+EXPORT int VELROLIN_CI_ReadSingleCountValue(void *hDevice, uint32_t channel, uint32_t *countValue)
+{
+    ENTER(hDevice);
+    CHANNEL(channel);
+    int64_t p = (int64_t)(co_total(channel) - ci[channel].base);
+    if (ci[channel].type == 4)
+        p *= 2;
+    else if (ci[channel].type == 5)
+        p *= 4;
+    else if (ci[channel].direction == 1)
+        p = -p;
+    *countValue = (uint32_t)(ci[channel].init + p);
+    return 0;
+}
+
+EXPORT int VELROLIN_CI_ReadSingleMeasureValue(void *hDevice, uint32_t channel, double *measureValue1,
+                                              double *measureValue2, int timeOut)
+{
+    ENTER(hDevice);
+    CHANNEL(channel);
+    if (!ci[channel].started)
+        return Error_CIO_NotStart;
+    double start = now();
+    while (!co[channel].started)
+    {
+        if (timed_out(start, timeOut))
+            return Error_CIO_ReadValueTimeOut;
+        pause_unlocked();
+    }
+    double high = co[channel].high, low = co[channel].low;
+    if (ci[channel].type == 1)
+    {
+        *measureValue1 = 1e8 / (high + low);
+        *measureValue2 = (high + low) / 1e8;
+    }
+    else
+    {
+        *measureValue1 = high / 1e8;
+        *measureValue2 = low / 1e8;
+    }
     return 0;
 }
 
