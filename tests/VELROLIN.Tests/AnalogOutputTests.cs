@@ -76,6 +76,32 @@ public class AnalogOutputTests
     }
 
     [Fact]
+    public void AFiniteWaveformEndsInItsCompleteState()
+    {
+        var task = NewTask(AOMode.Finite, 0);
+        var input = AnalogInputTests.NewTask(AIMode.Single, 1000, 0);
+        task.SamplesToUpdate = 3;
+        double level = double.NaN;
+        foreach (var (state, expected) in new[] { (OutputCompleteState.Hold, 3.0), (OutputCompleteState.Zero, 0.0) })
+        {
+            task.CompleteState = state;
+            task.WriteData(new[] { 1.0, 2.0, 3.0 });
+            task.Start();
+            try
+            {
+                Assert.True(task.WaitUntilDone(10000));
+                input.ReadSinglePoint(ref level, 0);
+                Assert.Equal(expected, level);
+            }
+            finally
+            {
+                task.Stop();
+                input.Stop();
+            }
+        }
+    }
+
+    [Fact]
     public void ContinuousOutputRunsUntilStopAndWithoutWrappingRunsOut()
     {
         var task = NewTask(AOMode.ContinuousWrapping, 0);
