@@ -249,13 +249,44 @@ typedef struct
     double t0;
     int trigger_export; /* DIO line, or -1 */
     int clock_export;
+    double rate;        /* the internal clock's actual rate */
+    int clock_source;   /* 0 internal, 1 external */
+    double expected_rate;
 } task_t;
+
+/* Samples per second: an external clock's expected rate, else the internal one. */
+static double task_rate(const task_t *t)
+{
+    return t->clock_source == 1 ? t->expected_rate : t->rate;
+}
+
+/* The internal clock divides 100 MHz: the actual rate is 1e8 / floor(1e8 / rate). */
+static int set_rate(task_t *t, double rate, double max, double *actual, int error)
+{
+    if (!(rate > 0 && rate <= max))
+        return error;
+    t->rate = 1e8 / floor(1e8 / rate);
+    *actual = t->rate;
+    return 0;
+}
+
+static void set_sample_clock(task_t *t, int source, double expectedRate)
+{
+    t->clock_source = source;
+    t->expected_rate = expectedRate;
+}
 
 static void start_task(task_t *t)
 {
     t->started = 1;
     t->triggered = t->type == 0;
     t->t0 = now();
+}
+
+static void stop_task(task_t *t)
+{
+    t->started = 0;
+    t->triggered = 0;
 }
 
 static void trigger_now(task_t *t)
@@ -318,28 +349,20 @@ static struct
     uint8_t ch[2];
     uint32_t nch;
     uint32_t mode;          /* 0 Finite, 1 ContinuousWrapping, 2 ContinuousNoWrapping, 3 Single */
-    double rate;
-    int clock_source;
-    double expected_rate;
     uint32_t samples_to_update;
     int complete_state;     /* 0 Zero, 1 Hold */
     int cal_disabled;
     double level[2];        /* static level by channel */
     double *wave;           /* interleaved in enabled-channel order */
     size_t wave_len, wave_cap;
-} ao = { .task = { .trigger_export = -1 }, .rate = 1000 };
-
-static double ao_rate(void)
-{
-    return ao.clock_source == 1 ? ao.expected_rate : ao.rate;
-}
+} ao = { .task = { .trigger_export = -1, .rate = 1000 } };
 
 /* Samples per channel put out from the trigger until time t, before any end of the output. */
 static uint64_t ao_elapsed(double t)
 {
     if (!ao.task.started || !ao.task.triggered || ao.mode == 3 || t < ao.task.t0)
         return 0;
-    return (uint64_t)floor((t - ao.task.t0) * ao_rate());
+    return (uint64_t)floor((t - ao.task.t0) * task_rate(&ao.task));
 }
 
 static uint64_t ao_waveform_samples(void)
@@ -409,18 +432,13 @@ EXPORT int VELROLIN_AO_SetMode(void *hDevice, uint32_t mode)
 EXPORT int VELROLIN_AO_SetUpdateRate(void *hDevice, double updateRate, double *actualUpdateRate)
 {
     ENTER(hDevice);
-    if (!(updateRate > 0 && updateRate <= 1e6))
-        return Error_AO_UpdateRateInvalid;
-    ao.rate = 1e8 / floor(1e8 / updateRate);
-    *actualUpdateRate = ao.rate;
-    return 0;
+    return set_rate(&ao.task, updateRate, 1e6, actualUpdateRate, Error_AO_UpdateRateInvalid);
 }
 
 EXPORT int VELROLIN_AO_SetSampleClock(void *hDevice, int clockSource, double expectedRate)
 {
     ENTER(hDevice);
-    ao.clock_source = clockSource;
-    ao.expected_rate = expectedRate;
+    set_sample_clock(&ao.task, clockSource, expectedRate);
     return 0;
 }
 
@@ -556,8 +574,7 @@ EXPORT int VELROLIN_AO_WaitUntilDone(void *hDevice, uint8_t *done, int timeOut)
 EXPORT int VELROLIN_AO_Stop(void *hDevice)
 {
     ENTER(hDevice);
-    ao.task.started = 0;
-    ao.task.triggered = 0;
+    stop_task(&ao.task);
     ao.wave_len = 0;
     return 0;
 }
@@ -586,25 +603,17 @@ static struct
     double low[16], high[16];
     uint32_t nch;
     int mode;               /* 0 Finite, 1 Continuous, 2 Single */
-    double rate;
-    int clock_source;
-    double expected_rate;
     uint32_t samples_to_acquire;
     int cal_disabled;
     uint64_t read;          /* samples per channel read */
-} ai = { .task = { .trigger_export = -1 }, .rate = 1000, .samples_to_acquire = 1 };
-
-static double ai_rate(void)
-{
-    return ai.clock_source == 1 ? ai.expected_rate : ai.rate;
-}
+} ai = { .task = { .trigger_export = -1, .rate = 1000 }, .samples_to_acquire = 1 };
 
 /* Samples per channel acquired since the trigger. */
 static uint64_t ai_acquired(void)
 {
     if (!ai.task.started || !ai.task.triggered)
         return 0;
-    uint64_t acquired = (uint64_t)floor((now() - ai.task.t0) * ai_rate());
+    uint64_t acquired = (uint64_t)floor((now() - ai.task.t0) * task_rate(&ai.task));
     if (ai.mode == 0 && acquired > ai.samples_to_acquire)
         return ai.samples_to_acquire;
     return acquired;
@@ -645,7 +654,7 @@ static int ai_read(uint32_t n, int timeOut, uint32_t *actualRead, void (*put)(vo
         return Error_AI_ReadDataTimeOut;
     for (uint64_t i = 0; i < count; i++)
         for (uint32_t k = 0; k < ai.nch; k++)
-            put(buf, i * ai.nch + k, ai_value(k, ai.task.t0 + (ai.read + i) / ai_rate()));
+            put(buf, i * ai.nch + k, ai_value(k, ai.task.t0 + (ai.read + i) / task_rate(&ai.task)));
     ai.read += count;
     return 0;
 }
@@ -703,11 +712,7 @@ EXPORT int VELROLIN_AI_SetMode(void *hDevice, int mode)
 EXPORT int VELROLIN_AI_SetSampleRate(void *hDevice, double sampleRate, double *actualSampleRate)
 {
     ENTER(hDevice);
-    if (!(sampleRate > 0 && sampleRate <= 250000))
-        return Error_AI_SampleRateInvalid;
-    ai.rate = 1e8 / floor(1e8 / sampleRate);
-    *actualSampleRate = ai.rate;
-    return 0;
+    return set_rate(&ai.task, sampleRate, 250000, actualSampleRate, Error_AI_SampleRateInvalid);
 }
 
 EXPORT int VELROLIN_AI_SetSamplesToAcquire(void *hDevice, uint32_t sampleToAcquire)
@@ -722,8 +727,7 @@ EXPORT int VELROLIN_AI_SetSamplesToAcquire(void *hDevice, uint32_t sampleToAcqui
 EXPORT int VELROLIN_AI_SetSampleClock(void *hDevice, int sampleClockSource, double expectedRate)
 {
     ENTER(hDevice);
-    ai.clock_source = sampleClockSource;
-    ai.expected_rate = expectedRate;
+    set_sample_clock(&ai.task, sampleClockSource, expectedRate);
     return 0;
 }
 
@@ -808,8 +812,7 @@ EXPORT int VELROLIN_AI_ReadRawSinglePoint(void *hDevice, int16_t *dataBuffer, in
 EXPORT int VELROLIN_AI_Stop(void *hDevice)
 {
     ENTER(hDevice);
-    ai.task.started = 0;
-    ai.task.triggered = 0;
+    stop_task(&ai.task);
     return 0;
 }
 
