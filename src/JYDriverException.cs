@@ -4,7 +4,8 @@ namespace VELROLIN
 {
     /// <summary>
     /// The error every task class throws. ErrorCode holds the driver's or the library's code;
-    /// given no message, the exception takes the one JYError gives for that code.
+    /// given no message, a driver code takes the message JYError gives for it and a
+    /// JYDriverExceptionPublic code takes its own name.
     /// </summary>
     public class JYDriverException : Exception
     {
@@ -26,7 +27,7 @@ namespace VELROLIN
         {
         }
 
-        public JYDriverException(JYDriverExceptionPublic code) : this((int)code)
+        public JYDriverException(JYDriverExceptionPublic code) : this(code, code.ToString())
         {
         }
 

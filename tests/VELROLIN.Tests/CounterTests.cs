@@ -138,6 +138,7 @@ public class CounterTests
         uint count = 0;
         var ex = Assert.Throws<JYDriverException>(() => ci.ReadSinglePoint(ref m1));
         Assert.Equal((int)JYDriverExceptionPublic.TaskHasNotStarted, ex.ErrorCode);
+        Assert.Equal("TaskHasNotStarted", ex.Message);
         ci.Start();
         try
         {
