@@ -487,10 +487,7 @@ EXPORT int VELROLIN_AO_WriteSinglePoint(void *hDevice, const double *writeValue,
             ao.level[ao.ch[k]] = writeValue[k];
         return 0;
     }
-    int enabled = 0;
-    for (uint32_t k = 0; k < ao.nch; k++)
-        enabled |= ao.ch[k] == channel;
-    if (!enabled)
+    if (!line_added(ao.ch, ao.nch, channel))
         return Error_AO_ChannelNumberInvalid;
     if (fabs(writeValue[0]) > 10)
         return Error_AO_VoltageRangInvalid;
