@@ -96,14 +96,17 @@ namespace VELROLIN
         {
             get
             {
-                // Unlike AvaliableLenInSamples, this property ignores both the status call's
-                // return code and the overrun flag.
+                // Unlike AvaliableLenInSamples, this property ignores the overrun flag.
                 if (_aoStarted)
                 {
                     _result = VELROLINImport.VELROLIN_AO_CheckBufferStatus(_devHandle.Handle,
                                                                             out _availableSamples,
                                                                             out _transferedSamples,
                                                                             out _overrun);
+                    if (_result != 0)
+                    {
+                        throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                    }
                     return _transferedSamples;
                 }
                 return 0;

@@ -85,8 +85,8 @@ namespace VELROLIN
             {
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "Parameter cannot be null.");
             }
-            // While running, the new pulse goes to the device at once and is not stored, so a
-            // later Start after Stop reuses the pulse from before the run.
+            // While running, the new pulse goes to the device at once and is stored too, so a
+            // later Start after Stop uses it.
             if (_isStart)
             {
                 //任务开始之后方可实时更新脉冲信息
@@ -101,6 +101,7 @@ namespace VELROLIN
                     // the error code.
                     throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, string.Format("Failed to update pulse parameters. Error code = {0}", error));
                 }
+                _pulse = pulse;
             }
             else
             {
@@ -230,10 +231,14 @@ namespace VELROLIN
             {
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "Pulse parameter cannot be less than 0.");
             }
-            // For DutyCycleFrequency, param1 is the frequency and param2 the duty cycle, open
-            // between 0 and 1. A zero frequency passes this check.
+            // For DutyCycleFrequency, param1 is the frequency, above 0, and param2 the duty cycle,
+            // open between 0 and 1.
             if (type == COPulseType.DutyCycleFrequency)
             {
+                if (param1 == 0)
+                {
+                    throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "Frequency must be greater than 0.");
+                }
                 if (param2 >= 1.0 || param2 <= 0)
                 {
                     throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "Duty cycle must be greater than 0 and less than 1.");

@@ -142,8 +142,9 @@ namespace VELROLIN
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
             }
             // Values buffered before Start are written to every line first, so the outputs start
-            // at the levels already set, zero by default.
-            error = VELROLINImport.VELROLIN_DO_WriteSinglePoint(_devHandle.Handle, _writeAllPoint, -1);
+            // at the levels already set, zero by default. The buffer is kept by line number and
+            // sent in the order of the added lines.
+            error = VELROLINImport.VELROLIN_DO_WriteSinglePoint(_devHandle.Handle, Array.ConvertAll(_channelID, l => _writeAllPoint[l]), -1);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -186,9 +187,8 @@ namespace VELROLIN
             int index = Channels.FindIndex(t => t.LineNum == line);
             if (index >= 0)
             {
-                // The buffer is indexed by position in Channels, but the live write below goes by
-                // hardware line number.
-                _writeAllPoint[index] = (byte)(writeValue ? 1 : 0);
+                // The buffer is indexed by hardware line number, as the live write below is.
+                _writeAllPoint[line] = (byte)(writeValue ? 1 : 0);
                 _singleLine = (byte)(writeValue ? 1 : 0);
                 if (_isStart)
                 {
@@ -219,11 +219,11 @@ namespace VELROLIN
             }
             for (int i = 0; i < Channels.Count; i++)
             {
-                _writeAllPoint[i] = (byte)(writeValues[i] ? 1 : 0);
+                _writeAllPoint[Channels[i].LineNum] = (byte)(writeValues[i] ? 1 : 0);
             }
             if (_isStart)
             {
-                error = VELROLINImport.VELROLIN_DO_WriteSinglePoint(_devHandle.Handle, _writeAllPoint, -1);
+                error = VELROLINImport.VELROLIN_DO_WriteSinglePoint(_devHandle.Handle, Array.ConvertAll(_channelID, l => _writeAllPoint[l]), -1);
                 if (0 != error)
                 {
                     throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));

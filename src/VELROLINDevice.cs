@@ -129,11 +129,11 @@ namespace VELROLIN
             }
 
             //设备实例列表移除
-            int index = _listThisInst.FindIndex((t => (IntPtr)t.Handle == _handle));
+            int index = _listThisInst.FindIndex((t => t == this));
             _listThisInst.RemoveAt(index);
 
-            // The handle is cleared only after the entry is removed, because the lookup above
-            // matches on this handle.
+            // The entry removed is this instance's own: a card opened both by number and by alias
+            // has two instances on the same handle.
             _handle = IntPtr.Zero;
             return 0;
         }
@@ -150,7 +150,8 @@ namespace VELROLIN
         /// <returns>VELROLINDevice 设备实例</returns>
         internal static VELROLINDevice GetInstance(ushort cardNum)
         {
-            if (_listThisInst == null || !(_listThisInst.Exists(t => t._cardnumber == cardNum)))
+            // Only instances opened by number count here; one opened by alias has no card number.
+            if (_listThisInst == null || !(_listThisInst.Exists(t => t._cardName == null && t._cardnumber == cardNum)))
             {
                 VELROLINDevice device = null;
                 try
@@ -176,7 +177,7 @@ namespace VELROLIN
             }
             // Returns the first instance with this card number, so repeated calls share one object
             // and one handle.
-            return _listThisInst.Find((t => t._cardnumber == cardNum));
+            return _listThisInst.Find((t => t._cardName == null && t._cardnumber == cardNum));
         }
 
         /// <summary>

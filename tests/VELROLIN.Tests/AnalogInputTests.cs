@@ -50,6 +50,8 @@ public class AnalogInputTests
             Assert.Throws<JYDriverException>(() => task.ReadSinglePoint(ref one, 2));
             var tooShort = new double[2];
             Assert.Throws<JYDriverException>(() => task.ReadSinglePoint(ref tooShort));
+            var rawTooShort = new short[1];
+            Assert.Throws<JYDriverException>(() => task.ReadRawSinglePoint(ref rawTooShort));
         }
         finally
         {

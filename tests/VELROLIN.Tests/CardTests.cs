@@ -29,6 +29,20 @@ public class CardTests
     }
 
     [Fact]
+    public void CardsOpenedByAliasAndByNumberAreKeptApartAndReleasedApart()
+    {
+        new VELROLINDITask("Dev1").Device.Release();
+        new VELROLINDOTask().Device.Release();
+        var byAlias = new VELROLINDITask("Dev1").Device;
+        var byIndex = new VELROLINDOTask().Device;
+        Assert.NotSame(byAlias, byIndex);
+
+        Assert.Equal(0, byIndex.Release());
+        Assert.Equal("SIM0000001", new VELROLINDOTask().Device.SerialNumber);
+        Assert.Same(byAlias, new VELROLINDITask("Dev1").Device);
+    }
+
+    [Fact]
     public void UnknownAliasIsRefused()
     {
         var ex = Assert.Throws<JYDriverException>(() => new VELROLINDOTask("NoSuchCard"));

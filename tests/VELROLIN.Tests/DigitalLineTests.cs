@@ -36,6 +36,30 @@ public class DigitalLineTests
     }
 
     [Fact]
+    public void BufferedLevelsStayWithTheirLinesWhenChannelsChange()
+    {
+        var output = new VELROLINDOTask();
+        var input = new VELROLINDITask();
+        output.AddChannel(new[] { 0, 1, 2 });
+        input.AddChannel(new[] { 1, 2 });
+        output.WriteSinglePoint(true, 1);
+        output.RemoveChannel(0);
+        output.Start();
+        input.Start();
+        try
+        {
+            var all = new bool[2];
+            input.ReadSinglePoint(ref all);
+            Assert.Equal(new[] { true, false }, all);
+        }
+        finally
+        {
+            input.Stop();
+            output.Stop();
+        }
+    }
+
+    [Fact]
     public void StopReleasesTheLines()
     {
         var output = new VELROLINDOTask();
