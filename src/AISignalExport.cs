@@ -11,7 +11,7 @@ namespace VELROLIN
         /// <summary>
         /// class Instance
         /// </summary>
-        private readonly VELROLINDevice devHandle;
+        private readonly VELROLINDevice _device;
 
         /// <summary>
         /// store the destination where the signal source is exported to.
@@ -75,7 +75,7 @@ namespace VELROLIN
                 // route is undone by passing 0 to the sample-clock export.
                 if (source == AISignalExportSource.StartTrigger)
                 {
-                    int res = VELROLINImport.VELROLIN_AI_ExportTriggerSignal(devHandle.Handle, -1);//-1 for clear the export destination.
+                    int res = VELROLINImport.VELROLIN_AI_ExportTriggerSignal(_device.Handle, -1);//-1 for clear the export destination.
                     if (res != 0)
                     {
                         throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -83,7 +83,7 @@ namespace VELROLIN
                 }
                 else
                 {
-                    int res = VELROLINImport.VELROLIN_AI_ExportSampleClock(devHandle.Handle, 0);
+                    int res = VELROLINImport.VELROLIN_AI_ExportSampleClock(_device.Handle, 0);
                     if (res != 0)
                     {
                         throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -109,7 +109,7 @@ namespace VELROLIN
                 {
                     if (source == AISignalExportSource.StartTrigger)
                     {
-                        int res = VELROLINImport.VELROLIN_AI_ExportTriggerSignal(devHandle.Handle, -1);
+                        int res = VELROLINImport.VELROLIN_AI_ExportTriggerSignal(_device.Handle, -1);
                         if (res != 0)
                         {
                             throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -117,7 +117,7 @@ namespace VELROLIN
                     }
                     else
                     {
-                        int res = VELROLINImport.VELROLIN_AI_ExportSampleClock(devHandle.Handle, 0);
+                        int res = VELROLINImport.VELROLIN_AI_ExportSampleClock(_device.Handle, 0);
                         if (res != 0)
                         {
                             throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -144,7 +144,7 @@ namespace VELROLIN
                     {
                         // For the start trigger, the destination enum value is passed directly as
                         // the pin selector.
-                        int res = VELROLINImport.VELROLIN_AI_ExportTriggerSignal(devHandle.Handle, (int)destination);
+                        int res = VELROLINImport.VELROLIN_AI_ExportTriggerSignal(_device.Handle, (int)destination);
                         if (res != 0)
                         {
                             throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -160,7 +160,7 @@ namespace VELROLIN
                         }
                         // For the sample clock, 1 enables the export and 0 disables it. No pin is
                         // passed because the pin is fixed.
-                        int res = VELROLINImport.VELROLIN_AI_ExportSampleClock(devHandle.Handle, 1);
+                        int res = VELROLINImport.VELROLIN_AI_ExportSampleClock(_device.Handle, 1);
                         if (res != 0)
                         {
                             throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -184,7 +184,7 @@ namespace VELROLIN
                 {
                     if (source == AISignalExportSource.StartTrigger)
                     {
-                        int res = VELROLINImport.VELROLIN_AI_ExportTriggerSignal(devHandle.Handle, -1);
+                        int res = VELROLINImport.VELROLIN_AI_ExportTriggerSignal(_device.Handle, -1);
                         if (res != 0)
                         {
                             throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -192,7 +192,7 @@ namespace VELROLIN
                     }
                     else
                     {
-                        int res = VELROLINImport.VELROLIN_AI_ExportSampleClock(devHandle.Handle, 0);
+                        int res = VELROLINImport.VELROLIN_AI_ExportSampleClock(_device.Handle, 0);
                         if (res != 0)
                         {
                             throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -205,9 +205,9 @@ namespace VELROLIN
         /// <summary>
         /// class constructor
         /// </summary>
-        internal AISignalExport(VELROLINDevice _devHandle)
+        internal AISignalExport(VELROLINDevice device)
         {
-            devHandle = _devHandle;
+            _device = device;
             // The table starts empty, so a new instance exports nothing until Add is called.
             Destination = new Dictionary<SignalExportDestination, string> { };
         }

@@ -34,14 +34,14 @@ namespace VELROLIN
                 // clock, not the rate that was requested. For example, a 10,000,000 Hz board clock
                 // with 300,000 requested gives divider floor(33.33) = 33, which reports about
                 // 303,030.3.
-                uint updateDiv = (uint)Math.Floor(_devHandle.BoardClockRate / (_adjustedUpdateRate * 1.0));
-                return _devHandle.BoardClockRate / (updateDiv * 1.0);
+                uint updateDiv = (uint)Math.Floor(_device.BoardClockRate / (_adjustedUpdateRate * 1.0));
+                return _device.BoardClockRate / (updateDiv * 1.0);
             }
             set
             {
                 // A requested rate must be greater than 0 and no higher than the device's
                 // MaxUpdateRate. A refused rate is not stored, so the rate before stays.
-                if (value <= 0 || value > _devHandle.MaxUpdateRate)
+                if (value <= 0 || value > _device.MaxUpdateRate)
                 {
                     throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "UpdateRate invalid");
                 }
@@ -66,7 +66,7 @@ namespace VELROLIN
                 {
                     return 0;
                 }
-                _result = VELROLINImport.VELROLIN_AO_CheckBufferStatus(_devHandle.Handle,
+                _result = VELROLINImport.VELROLIN_AO_CheckBufferStatus(_device.Handle,
                                                                         out _availableSamples,
                                                                         out _transferedSamples,
                                                                         out _overrun);
@@ -99,7 +99,7 @@ namespace VELROLIN
                 // Unlike AvaliableLenInSamples, this property ignores the overrun flag.
                 if (_aoStarted)
                 {
-                    _result = VELROLINImport.VELROLIN_AO_CheckBufferStatus(_devHandle.Handle,
+                    _result = VELROLINImport.VELROLIN_AO_CheckBufferStatus(_device.Handle,
                                                                             out _availableSamples,
                                                                             out _transferedSamples,
                                                                             out _overrun);
@@ -129,10 +129,10 @@ namespace VELROLIN
         public AOSignalExport SignalExport { get; set; }
 
         //Self defined variable definition
-        private VELROLINDevice _devHandle = null;
+        private VELROLINDevice _device = null;
         public VELROLINDevice Device
         {
-            get { return _devHandle; }
+            get { return _device; }
         }
 
         /// <summary>
@@ -166,8 +166,8 @@ namespace VELROLIN
         public VELROLINAOTask()
         {
             // The parameterless constructor always opens device index 0.
-            _devHandle = VELROLINDevice.GetInstance(0);
-            if (_devHandle == null)
+            _device = VELROLINDevice.GetInstance(0);
+            if (_device == null)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.OpenDeviceFailed, "OpenDeviceFailed");
             }
@@ -177,8 +177,8 @@ namespace VELROLIN
 
         public VELROLINAOTask(string boardName)
         {
-            _devHandle = VELROLINDevice.GetInstance(boardName);
-            if (_devHandle == null)
+            _device = VELROLINDevice.GetInstance(boardName);
+            if (_device == null)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.OpenDeviceFailed, "OpenDeviceFailed。");
             }
@@ -195,7 +195,7 @@ namespace VELROLIN
             SamplesToUpdate = 1000;
             SampleClock = new AOSampleClock();
             Trigger.Type = AOTriggerType.Immediate;
-            SignalExport = new AOSignalExport(_devHandle);
+            SignalExport = new AOSignalExport(_device);
             CompleteState = OutputCompleteState.Hold;
             
         }
@@ -217,7 +217,7 @@ namespace VELROLIN
             if (-1 == chnId)
             {
                 Channels.Clear();
-                int c = (int)_devHandle.AOChannelCount;
+                int c = (int)_device.AOChannelCount;
                 for (int i = 0; i < c; i++)
                 {
                     AOChannel channel = new AOChannel(i);
@@ -225,7 +225,7 @@ namespace VELROLIN
                 }
                 return;
             }
-            if (chnId < 0 || chnId >= _devHandle.AOChannelCount)
+            if (chnId < 0 || chnId >= _device.AOChannelCount)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid, "ChannelNumberParameterInvalid");
             }
@@ -253,7 +253,7 @@ namespace VELROLIN
             }
             // Max and Min throw on an empty array, so an empty array is rejected before range
             // checking.
-            if(chnsId.Max() >= _devHandle.AOChannelCount || chnsId.Min() < 0)
+            if(chnsId.Max() >= _device.AOChannelCount || chnsId.Min() < 0)
             {
                 JYLog.Print(JYLogLevel.ERROR, "Add Channels Error.");
                 throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid, "ChannelNumberParameterInvalid");
@@ -321,7 +321,7 @@ namespace VELROLIN
             {
                 throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid, "ChannelNumberParameterInvalid");
             }
-            _result = VELROLINImport.VELROLIN_AO_WriteData(_devHandle.Handle, buf, count, timeout, out _numSampsPerChanWritten);
+            _result = VELROLINImport.VELROLIN_AO_WriteData(_device.Handle, buf, count, timeout, out _numSampsPerChanWritten);
             
             if (_result != 0)
             {
@@ -355,7 +355,7 @@ namespace VELROLIN
                 arrayAddress = handle.AddrOfPinnedObject();
                 // The whole 2D array is written in its row-major memory order, so each row must
                 // hold one sample for every channel in channel-adding order.
-                _result = VELROLINImport.VELROLIN_AO_WriteData(_devHandle.Handle, arrayAddress, (uint)buf.Length, timeout, out _numSampsPerChanWritten);
+                _result = VELROLINImport.VELROLIN_AO_WriteData(_device.Handle, arrayAddress, (uint)buf.Length, timeout, out _numSampsPerChanWritten);
                 if (_result != 0)
                 {
                     throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
@@ -386,7 +386,7 @@ namespace VELROLIN
             }
             // The buffer length is the total value count across all channels, interleaved in
             // channel-adding order.
-            _result = VELROLINImport.VELROLIN_AO_WriteData(_devHandle.Handle, buf, (uint)buf.Length, timeout, out _numSampsPerChanWritten);
+            _result = VELROLINImport.VELROLIN_AO_WriteData(_device.Handle, buf, (uint)buf.Length, timeout, out _numSampsPerChanWritten);
             if (_result != 0)
             {
                 throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
@@ -412,7 +412,7 @@ namespace VELROLIN
             if (_aoStarted)
             {
                 // A channel argument of -1 writes one value to every enabled channel at once.
-                _result = VELROLINImport.VELROLIN_AO_WriteSinglePoint(_devHandle.Handle, writeValues, -1);
+                _result = VELROLINImport.VELROLIN_AO_WriteSinglePoint(_device.Handle, writeValues, -1);
                 if (_result != 0)
                 {
                     throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
@@ -451,7 +451,7 @@ namespace VELROLIN
                 {
                     // While running, only the named channel is updated. The value goes straight to
                     // the device.
-                    _result = VELROLINImport.VELROLIN_AO_WriteSinglePoint(_devHandle.Handle,
+                    _result = VELROLINImport.VELROLIN_AO_WriteSinglePoint(_device.Handle,
                                                                            new double[]{ writeValue},
                                                                            channel);
                     if (_result != 0)
@@ -482,7 +482,7 @@ namespace VELROLIN
         {
             int _result = 0;
             byte isDone = 0;
-            _result = VELROLINImport.VELROLIN_AO_WaitUntilDone(_devHandle.Handle, out isDone, timeout);
+            _result = VELROLINImport.VELROLIN_AO_WaitUntilDone(_device.Handle, out isDone, timeout);
             if (_result != 0)
             {
                 throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
@@ -540,13 +540,13 @@ namespace VELROLIN
             }
 
             // The byte passed is 1 when GetAOCalibrationState returns true and 0 otherwise.
-            _result = VELROLINImport.VELROLIN_AO_DisableCalibration(_devHandle.Handle,
-                (byte)((VELROLINMiscellaneous.GetAOCalibrationState(_devHandle)) ? 1 : 0));
+            _result = VELROLINImport.VELROLIN_AO_DisableCalibration(_device.Handle,
+                (byte)((VELROLINMiscellaneous.GetAOCalibrationState(_device)) ? 1 : 0));
             if (_result != 0)
             {
                 throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
             }
-            _result = VELROLINImport.VELROLIN_AO_SetOutputCompleteState(_devHandle.Handle, (int)CompleteState);
+            _result = VELROLINImport.VELROLIN_AO_SetOutputCompleteState(_device.Handle, (int)CompleteState);
             if (_result != 0)
             {
                 throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
@@ -557,7 +557,7 @@ namespace VELROLIN
             {
                 // In Single mode, the point buffered by WriteSinglePoint is pushed before the
                 // device starts, so output begins at that value.
-                _result = VELROLINImport.VELROLIN_AO_WriteSinglePoint(_devHandle.Handle, _aoWriteSinglePoint, -1);
+                _result = VELROLINImport.VELROLIN_AO_WriteSinglePoint(_device.Handle, _aoWriteSinglePoint, -1);
                 if (_result != 0)
                 {
                     throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
@@ -566,7 +566,7 @@ namespace VELROLIN
             // Signal routes are programmed last, just before the device start.
             SignalExport.Arm();
 
-            _result = VELROLINImport.VELROLIN_AO_Start(_devHandle.Handle);
+            _result = VELROLINImport.VELROLIN_AO_Start(_device.Handle);
             if (_result != 0)
             {
                 throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
@@ -584,7 +584,7 @@ namespace VELROLIN
             // When the task is not started, this call does nothing and does not throw.
             if (_aoStarted)
             {
-                _result = VELROLINImport.VELROLIN_AO_SendSoftTrigger(_devHandle.Handle);
+                _result = VELROLINImport.VELROLIN_AO_SendSoftTrigger(_device.Handle);
                 if (_result != 0)
                 {
                     throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
@@ -602,7 +602,7 @@ namespace VELROLIN
             // happen even if that call fails. Stop also runs when the task was never started.
             _aoStarted = false;
             SignalExport.Reset();
-            _result = VELROLINImport.VELROLIN_AO_Stop(_devHandle.Handle);
+            _result = VELROLINImport.VELROLIN_AO_Stop(_device.Handle);
             if (_result != 0)
             {
                 throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
@@ -638,7 +638,7 @@ namespace VELROLIN
                 // channel order.
                 channels[i] = (char)Channels[i].ChannelID;
             }
-            _result = VELROLINImport.VELROLIN_AO_EnableChannel(_devHandle.Handle, (uint)Channels.Count, channels);
+            _result = VELROLINImport.VELROLIN_AO_EnableChannel(_device.Handle, (uint)Channels.Count, channels);
             return _result;
         }
 
@@ -648,7 +648,7 @@ namespace VELROLIN
         private int ConfigClock()
         {
             // The external expected rate is always sent, even when the source is Internal.
-            return VELROLINImport.VELROLIN_AO_SetSampleClock(_devHandle.Handle,
+            return VELROLINImport.VELROLIN_AO_SetSampleClock(_device.Handle,
                                                               (int)SampleClock.Source,
                                                               SampleClock.External.ExpectedRate);
         }
@@ -661,7 +661,7 @@ namespace VELROLIN
             double _adjUpdateRate = 0.0;
             // The rate the device adopts is returned through the out value but not kept. The
             // UpdateRate getter computes its own value from the board clock.
-            return VELROLINImport.VELROLIN_AO_SetUpdateRate(_devHandle.Handle,
+            return VELROLINImport.VELROLIN_AO_SetUpdateRate(_device.Handle,
                                                               _adjustedUpdateRate,
                                                               out _adjUpdateRate);
         }
@@ -673,7 +673,7 @@ namespace VELROLIN
         {
             uint _mode = 0;
             _mode = (uint)Mode;
-            return VELROLINImport.VELROLIN_AO_SetMode(_devHandle.Handle, _mode);
+            return VELROLINImport.VELROLIN_AO_SetMode(_device.Handle, _mode);
         }
 
         /// <summary>
@@ -682,7 +682,7 @@ namespace VELROLIN
         private int ConfigFiniteSamples()
         {
             // The sample count is sent in every mode, even though only finite mode uses it.
-            return VELROLINImport.VELROLIN_AO_SetSamplesToUpdate(_devHandle.Handle, (uint)SamplesToUpdate);
+            return VELROLINImport.VELROLIN_AO_SetSamplesToUpdate(_device.Handle, (uint)SamplesToUpdate);
         }
         
         /// <summary>
@@ -692,13 +692,13 @@ namespace VELROLIN
         {
             int result = 0;
             // The digital edge and source are sent only for a Digital trigger.
-            result = VELROLINImport.VELROLIN_AO_SetStartTriggerType(_devHandle.Handle, (int)Trigger.Type);
+            result = VELROLINImport.VELROLIN_AO_SetStartTriggerType(_device.Handle, (int)Trigger.Type);
 
             if (Trigger.Type == AOTriggerType.Digital)
             {
                 // Both return codes are ORed together, so a nonzero result means at least one call
                 // failed. That combined value is what gets looked up as the error code.
-                result |= VELROLINImport.VELROLIN_AO_SetDigitalStartTrigger(_devHandle.Handle,
+                result |= VELROLINImport.VELROLIN_AO_SetDigitalStartTrigger(_device.Handle,
                                                                                 (int)Trigger.Digital.Edge,
                                                                                 (int)Trigger.Digital.Source);
             }
@@ -848,7 +848,7 @@ namespace VELROLIN
             private set;
         }
 
-        private readonly VELROLINDevice devHandle;
+        private readonly VELROLINDevice _device;
 
         /// <summary>
         /// add the destination where the signal source is exported to.
@@ -902,7 +902,7 @@ namespace VELROLIN
                 {
                     // For the trigger, -1 clears its export. For the sample clock, 0 disables its
                     // export.
-                    int res = VELROLINImport.VELROLIN_AO_ExportTriggerSignal(devHandle.Handle, -1);//-1 for clear the export destination.
+                    int res = VELROLINImport.VELROLIN_AO_ExportTriggerSignal(_device.Handle, -1);//-1 for clear the export destination.
                     if (res != 0)
                     {
                         throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -910,7 +910,7 @@ namespace VELROLIN
                 }
                 else
                 {
-                    int res = VELROLINImport.VELROLIN_AO_ExportSampleClock(devHandle.Handle, 0);
+                    int res = VELROLINImport.VELROLIN_AO_ExportSampleClock(_device.Handle, 0);
                     if (res != 0)
                     {
                         throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -935,7 +935,7 @@ namespace VELROLIN
                 {
                     if (source == AOSignalExportSource.StartTrigger)
                     {
-                        int res = VELROLINImport.VELROLIN_AO_ExportTriggerSignal(devHandle.Handle, -1);
+                        int res = VELROLINImport.VELROLIN_AO_ExportTriggerSignal(_device.Handle, -1);
                         if (res != 0)
                         {
                             throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -943,7 +943,7 @@ namespace VELROLIN
                     }
                     else
                     {
-                        int res = VELROLINImport.VELROLIN_AO_ExportSampleClock(devHandle.Handle, 0);
+                        int res = VELROLINImport.VELROLIN_AO_ExportSampleClock(_device.Handle, 0);
                         if (res != 0)
                         {
                             throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -969,7 +969,7 @@ namespace VELROLIN
                 {
                     if (source == AOSignalExportSource.StartTrigger)
                     {
-                        int res = VELROLINImport.VELROLIN_AO_ExportTriggerSignal(devHandle.Handle, (int)destination);
+                        int res = VELROLINImport.VELROLIN_AO_ExportTriggerSignal(_device.Handle, (int)destination);
                         if (res != 0)
                         {
                             throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -983,7 +983,7 @@ namespace VELROLIN
                         {
                             throw new Exception("AO Sample Clock must be export to DIO_14)");
                         }
-                        int res = VELROLINImport.VELROLIN_AO_ExportSampleClock(devHandle.Handle, 1);
+                        int res = VELROLINImport.VELROLIN_AO_ExportSampleClock(_device.Handle, 1);
                         if (res != 0)
                         {
                             throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -1007,7 +1007,7 @@ namespace VELROLIN
                 {
                     if (source == AOSignalExportSource.StartTrigger)
                     {
-                        int res = VELROLINImport.VELROLIN_AO_ExportTriggerSignal(devHandle.Handle, -1);
+                        int res = VELROLINImport.VELROLIN_AO_ExportTriggerSignal(_device.Handle, -1);
                         if (res != 0)
                         {
                             throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -1015,7 +1015,7 @@ namespace VELROLIN
                     }
                     else
                     {
-                        int res = VELROLINImport.VELROLIN_AO_ExportSampleClock(devHandle.Handle, 0);
+                        int res = VELROLINImport.VELROLIN_AO_ExportSampleClock(_device.Handle, 0);
                         if (res != 0)
                         {
                             throw new JYDriverException(res, JYError.GetErrorCodeMessage(res));
@@ -1029,9 +1029,9 @@ namespace VELROLIN
         /// <summary>
         /// class constructor
         /// </summary>
-        internal AOSignalExport(VELROLINDevice _devHandle)
+        internal AOSignalExport(VELROLINDevice device)
         {
-            devHandle = _devHandle;
+            _device = device;
             Destination = new Dictionary<SignalExportDestination, string> { };
             
         }

@@ -14,7 +14,7 @@ namespace VELROLIN
     public sealed class VELROLINAITask
     {
         AIRecord _record = new AIRecord();
-        VELROLINDevice _devHandle;
+        VELROLINDevice _device;
         bool _aiStarted;
         int _mode;
         double _actualSampleRate;
@@ -44,21 +44,21 @@ namespace VELROLIN
         {
             // Opens device index 0. A null instance means the device could not be opened, and the
             // task is never built.
-            _devHandle =  VELROLINDevice.GetInstance((ushort)0);
-            if (this._devHandle == null)
+            _device =  VELROLINDevice.GetInstance((ushort)0);
+            if (this._device == null)
             {
                throw new JYDriverException(JYDriverExceptionPublic.OpenDeviceFailed, "Device Inital Failed,Please Check Device SlotNum or Device Driver");
             }
             Channels = new List<AIChannel>();
-            // Init must run after Channels is created and after _devHandle is set, because
+            // Init must run after Channels is created and after _device is set, because
             // SignalExport is built from the device handle.
             this.Init();
         }
 
         public VELROLINAITask(string boardName)
         {
-            _devHandle = VELROLINDevice.GetInstance(boardName);
-            if (_devHandle == null)
+            _device = VELROLINDevice.GetInstance(boardName);
+            if (_device == null)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.OpenDeviceFailed,  "OpenDeviceFailed。");
             }
@@ -76,7 +76,7 @@ namespace VELROLIN
             SampleClock = new AISampleClock();
             Trigger = new AITrigger(AITriggerType.Immediate);       //触发类型：立刻触发
             _bandwidth = AIBandwidth._80KHz;                        //频宽 80kHz
-            SignalExport = new AISignalExport(_devHandle);
+            SignalExport = new AISignalExport(_device);
             _threadException = new JYDriverThreadExceptionManager();
         }
 
@@ -101,14 +101,14 @@ namespace VELROLIN
                 // 1,000,000 clock and a requested 30,000 gives floor(33.33)=33 and a reported
                 // 30303.03. This is the value Record mode uses to size its buffers, not the
                 // requested value.
-                uint divisor = (uint)Math.Floor(_devHandle.BoardClockRate / this._adjustedSampleRate);
-                return _devHandle.BoardClockRate / divisor;
+                uint divisor = (uint)Math.Floor(_device.BoardClockRate / this._adjustedSampleRate);
+                return _device.BoardClockRate / divisor;
             }
             set {
                 // The value is checked before it is stored, so a refused rate leaves the rate
                 // before it.
                 if (value <= 0 ||
-                    value > _devHandle.MaxSampleRateSingleChannel)
+                    value > _device.MaxSampleRateSingleChannel)
                 {
                     throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "SampleRate invalid");
                 }
@@ -145,7 +145,7 @@ namespace VELROLIN
                 // the record loop wait.
                 if (_aiStarted)
                 {
-                    _result = VELROLINImport.VELROLIN_AI_CheckBufferStatus(_devHandle.Handle, ref this._availableSamples,
+                    _result = VELROLINImport.VELROLIN_AI_CheckBufferStatus(_device.Handle, ref this._availableSamples,
                         ref this._transferedSamples, ref this._overrun);
                     if (_result != 0)
                     {
@@ -177,7 +177,7 @@ namespace VELROLIN
                 // returns whatever the last query left.
                 if (_aiStarted)
                 {                 
-                    _result = VELROLINImport.VELROLIN_AI_CheckBufferStatus(_devHandle.Handle, ref this._availableSamples,
+                    _result = VELROLINImport.VELROLIN_AI_CheckBufferStatus(_device.Handle, ref this._availableSamples,
                           ref this._transferedSamples, ref this._overrun);
                     return (this._transferedSamples);
                 }
@@ -199,7 +199,7 @@ namespace VELROLIN
         {
             get
             {
-                return _devHandle;
+                return _device;
             }
         }
 
@@ -216,14 +216,14 @@ namespace VELROLIN
             if (chnId == -1)
             {
                 Channels.Clear();
-                for (int i = 0; i < this._devHandle.SEChannelCount; i++)
+                for (int i = 0; i < this._device.SEChannelCount; i++)
                 {
                     AIChannel channel = new AIChannel(i, rangeLow, rangeHigh);
                     Channels.Add(channel);
                 }
                 return;
             }
-            if (chnId < 0 || chnId >= this._devHandle.SEChannelCount)
+            if (chnId < 0 || chnId >= this._device.SEChannelCount)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid, "ChannelNumberParameterInvalid");
             }
@@ -248,7 +248,7 @@ namespace VELROLIN
             // earlier ids already added.
             foreach (var chnId in chnsId)
             {
-                if (chnId < 0 || chnId >= this._devHandle.SEChannelCount)
+                if (chnId < 0 || chnId >= this._device.SEChannelCount)
                 {
                     throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid, "ChannelNumberParameterInvalid");
                 }
@@ -270,7 +270,7 @@ namespace VELROLIN
             }
             for (int i = 0; i < chnsId.Length; i++)
             {
-                if (chnsId[i] < 0 || chnsId[i] >= this._devHandle.SEChannelCount)
+                if (chnsId[i] < 0 || chnsId[i] >= this._device.SEChannelCount)
                 {
                     throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid, "ChannelNumberParameterInvalid");
                 }
@@ -335,7 +335,7 @@ namespace VELROLIN
 
             // No buffer size or started check is done here. The caller must supply memory for
             // samplesPerChannel times the channel count of doubles.
-            result = VELROLINImport.VELROLIN_AI_ReadData(_devHandle.Handle, buf, (uint)samplesPerChannel, timeout, ref samplesRead);
+            result = VELROLINImport.VELROLIN_AI_ReadData(_device.Handle, buf, (uint)samplesPerChannel, timeout, ref samplesRead);
 
             if (result != 0)
             {
@@ -379,7 +379,7 @@ namespace VELROLIN
                 handle = GCHandle.Alloc(buf, GCHandleType.Pinned);
                 arrayAddress = handle.AddrOfPinnedObject();
 
-                result = VELROLINImport.VELROLIN_AI_ReadData(_devHandle.Handle, arrayAddress, (uint)samplesPerChannel, timeout, ref samplesRead);
+                result = VELROLINImport.VELROLIN_AI_ReadData(_device.Handle, arrayAddress, (uint)samplesPerChannel, timeout, ref samplesRead);
                 if (result != 0)
                 {
                     throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
@@ -426,7 +426,7 @@ namespace VELROLIN
                 throw new JYDriverException(JYDriverExceptionPublic.TaskHasNotStarted, "TaskHasNotStarted!");
             }
 
-            result = VELROLINImport.VELROLIN_AI_ReadData(_devHandle.Handle, buf, (uint)samplesPerChannel, timeout, ref samplesRead);
+            result = VELROLINImport.VELROLIN_AI_ReadData(_device.Handle, buf, (uint)samplesPerChannel, timeout, ref samplesRead);
             if (result != 0)
             {
                 throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
@@ -456,7 +456,7 @@ namespace VELROLIN
             uint samplesRead = 0;
 
             // Same contract as the IntPtr ReadData, except it fills 16-bit raw values.
-            result = VELROLINImport.VELROLIN_AI_ReadRawData(_devHandle.Handle, buf, (uint)samplesPerChannel, timeout, ref samplesRead);
+            result = VELROLINImport.VELROLIN_AI_ReadRawData(_device.Handle, buf, (uint)samplesPerChannel, timeout, ref samplesRead);
 
             if (result != 0)
             {
@@ -496,7 +496,7 @@ namespace VELROLIN
                 handle = GCHandle.Alloc(buf, GCHandleType.Pinned);
                 arrayAddress = handle.AddrOfPinnedObject();
 
-                result = VELROLINImport.VELROLIN_AI_ReadRawData(this._devHandle.Handle, arrayAddress, (uint)samplesPerChannel, timeout, ref samplesRead);
+                result = VELROLINImport.VELROLIN_AI_ReadRawData(this._device.Handle, arrayAddress, (uint)samplesPerChannel, timeout, ref samplesRead);
                 if (result != 0)
                 {
                     throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
@@ -556,7 +556,7 @@ namespace VELROLIN
             {
                 throw new JYDriverException(JYDriverExceptionPublic.TaskHasNotStarted, "TaskHasNotStarted!");
             }
-            result = VELROLINImport.VELROLIN_AI_ReadRawData(_devHandle.Handle, buf, (uint)samplesPerChannel, timeout, ref samplesRead);
+            result = VELROLINImport.VELROLIN_AI_ReadRawData(_device.Handle, buf, (uint)samplesPerChannel, timeout, ref samplesRead);
             if (result != 0)
             {
                 throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
@@ -700,7 +700,7 @@ namespace VELROLIN
             }
 
             // The channel argument -1 asks for every enabled channel in one call.
-            result = VELROLINImport.VELROLIN_AI_ReadSinglePoint(this._devHandle.Handle, readValues, -1);
+            result = VELROLINImport.VELROLIN_AI_ReadSinglePoint(this._device.Handle, readValues, -1);
             if (result != 0)
             {
                 throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
@@ -733,7 +733,7 @@ namespace VELROLIN
             // it throws.
             if (this.Channels.FindIndex(t => t.ChannelID == channel) >= 0)
             {
-                result = VELROLINImport.VELROLIN_AI_ReadSinglePoint(_devHandle.Handle, buffer, channel);
+                result = VELROLINImport.VELROLIN_AI_ReadSinglePoint(_device.Handle, buffer, channel);
 
                 if (result != 0)
                 {
@@ -766,7 +766,7 @@ namespace VELROLIN
             {
                 Start();
             }
-            result = VELROLINImport.VELROLIN_AI_ReadRawSinglePoint(this._devHandle.Handle, readValues, -1);
+            result = VELROLINImport.VELROLIN_AI_ReadRawSinglePoint(this._device.Handle, readValues, -1);
             if (result != 0)
             {
                 throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
@@ -796,7 +796,7 @@ namespace VELROLIN
 
             if (this.Channels.FindIndex(t => t.ChannelID == channel) >= 0)
             {
-                result = VELROLINImport.VELROLIN_AI_ReadRawSinglePoint(_devHandle.Handle, buffer, channel);
+                result = VELROLINImport.VELROLIN_AI_ReadRawSinglePoint(_device.Handle, buffer, channel);
 
                 if (result != 0)
                 {
@@ -893,14 +893,14 @@ namespace VELROLIN
                 throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
             // must set calibration before start
-            result = VELROLINImport.VELROLIN_AI_DisableCalibration(this._devHandle.Handle, (byte)(VELROLINMiscellaneous.GetAICalibrationState(_devHandle) ? 1 : 0));
+            result = VELROLINImport.VELROLIN_AI_DisableCalibration(this._device.Handle, (byte)(VELROLINMiscellaneous.GetAICalibrationState(_device) ? 1 : 0));
             if (result != 0)
             {
                 throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
 
             this.SignalExport.Arm();
-            result = VELROLINImport.VELROLIN_AI_Start(this._devHandle.Handle);
+            result = VELROLINImport.VELROLIN_AI_Start(this._device.Handle);
             if ( result != 0)
             {
                 throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
@@ -938,7 +938,7 @@ namespace VELROLIN
 
             if (_aiStarted == true)
             {
-                result = VELROLINImport.VELROLIN_AI_SendSoftTrigger(_devHandle.Handle);
+                result = VELROLINImport.VELROLIN_AI_SendSoftTrigger(_device.Handle);
                 if(result  < 0)
                    throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
@@ -976,7 +976,7 @@ namespace VELROLIN
                 _aiStarted = false;
 
               
-                result = VELROLINImport.VELROLIN_AI_Stop(this._devHandle.Handle);
+                result = VELROLINImport.VELROLIN_AI_Stop(this._device.Handle);
                 if (result != 0)
                 {
                     throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
@@ -1022,7 +1022,7 @@ namespace VELROLIN
                 this.highRegion[i] = this.Channels[i].RangeHigh;
             }
 
-            result = VELROLINImport.VELROLIN_AI_EnableChannel(this._devHandle.Handle, (uint)this.Channels.Count,
+            result = VELROLINImport.VELROLIN_AI_EnableChannel(this._device.Handle, (uint)this.Channels.Count,
                                   this.channels, this.lowRegion, this.highRegion);
             return result;
         }
@@ -1031,7 +1031,7 @@ namespace VELROLIN
 
         int ConfigBandwidth()
         {      
-            return VELROLINImport.VELROLIN_AI_SetBandwidth(this._devHandle.Handle, (int)_bandwidth);
+            return VELROLINImport.VELROLIN_AI_SetBandwidth(this._device.Handle, (int)_bandwidth);
         }
 
         int ConfigMode()
@@ -1053,7 +1053,7 @@ namespace VELROLIN
                     break;
             }
 
-            return VELROLINImport.VELROLIN_AI_SetMode(this._devHandle.Handle, this._mode);
+            return VELROLINImport.VELROLIN_AI_SetMode(this._device.Handle, this._mode);
         }
 
         int ConfigClock()
@@ -1063,30 +1063,30 @@ namespace VELROLIN
                 this.SampleRate = this.SampleClock.External.ExpectedRate;
             }
 
-            return VELROLINImport.VELROLIN_AI_SetSampleClock(this._devHandle.Handle, (int)this.SampleClock.Source,
+            return VELROLINImport.VELROLIN_AI_SetSampleClock(this._device.Handle, (int)this.SampleClock.Source,
                                        this.SampleClock.External.ExpectedRate);
         }
 
         int ConfigSampleRate()
         {
-            return VELROLINImport.VELROLIN_AI_SetSampleRate(this._devHandle.Handle, this._adjustedSampleRate, ref this._actualSampleRate);
+            return VELROLINImport.VELROLIN_AI_SetSampleRate(this._device.Handle, this._adjustedSampleRate, ref this._actualSampleRate);
         }
 
         int ConfigSampleToAcquire()
         {
-            return VELROLINImport.VELROLIN_AI_SetSamplesToAcquire(this._devHandle.Handle, (uint)this.SamplesToAcquire);
+            return VELROLINImport.VELROLIN_AI_SetSamplesToAcquire(this._device.Handle, (uint)this.SamplesToAcquire);
         }
 
         int ConfigTigger()
         {
             int result = 0;
-            result = VELROLINImport.VELROLIN_AI_SetStartTriggerType(this._devHandle.Handle, (int)this.Trigger.Type);
+            result = VELROLINImport.VELROLIN_AI_SetStartTriggerType(this._device.Handle, (int)this.Trigger.Type);
 
             if (this.Trigger.Type == AITriggerType.Digital)
             {
                 // The two results are combined with OR, so the result is nonzero if either call
                 // failed. The exact error code can be lost.
-                result |= VELROLINImport.VELROLIN_AI_SetDigitalStartTrigger(this._devHandle.Handle,
+                result |= VELROLINImport.VELROLIN_AI_SetDigitalStartTrigger(this._device.Handle,
                                           (int)this.Trigger.Digital.Edge, (int)this.Trigger.Digital.Source);
             }
 
@@ -1135,7 +1135,7 @@ namespace VELROLIN
                         if (this.AvailableSamples >= (ulong)this._recordBlockSize)
                         {
                             //读取数据
-                            VELROLINImport.VELROLIN_AI_ReadData(this._devHandle.Handle, tmpdata, (uint)this._recordBlockSize, 100,
+                            VELROLINImport.VELROLIN_AI_ReadData(this._device.Handle, tmpdata, (uint)this._recordBlockSize, 100,
                                                                       ref read_sampleCount);
                            
                             Buffer.BlockCopy(tmpdata, 0, byteData, 0, byteData.Length);
@@ -1173,7 +1173,7 @@ namespace VELROLIN
                 {
                     if (this.AvailableSamples >= (ulong)this._recordBlockSize)
                     {
-                        VELROLINImport.VELROLIN_AI_ReadData(_devHandle.Handle, tmpdata, (uint)_recordBlockSize, 100,
+                        VELROLINImport.VELROLIN_AI_ReadData(_device.Handle, tmpdata, (uint)_recordBlockSize, 100,
                                                                   ref read_sampleCount);
 
                         Buffer.BlockCopy(tmpdata, 0, byteData, 0, byteData.Length);

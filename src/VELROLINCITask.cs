@@ -15,8 +15,8 @@ namespace VELROLIN
         {
             // Uses the device at slot 0; a null instance means the device could not be opened, so
             // the task is never left half-built.
-            _devHandle = VELROLINDevice.GetInstance(0);
-            if (_devHandle == null)
+            _device = VELROLINDevice.GetInstance(0);
+            if (_device == null)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.OpenDeviceFailed, "Device Inital Failed,Please Check Device SlotNum or Device Driver");
             }
@@ -32,8 +32,8 @@ namespace VELROLIN
         /// <param name="channel"></param>
         public VELROLINCITask(string boardName, int channel)
         {
-            _devHandle = VELROLINDevice.GetInstance(boardName);
-            if (_devHandle == null)
+            _device = VELROLINDevice.GetInstance(boardName);
+            if (_device == null)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.OpenDeviceFailed, "Device Inital Failed,Please Check Device AliasName or Device Driver。");
             }
@@ -92,7 +92,7 @@ namespace VELROLIN
         /// </summary>
         public VELROLINDevice Device
         {
-            get { return _devHandle; }
+            get { return _device; }
         }
 
         #region 驱动控制函数
@@ -135,7 +135,7 @@ namespace VELROLIN
             }
 
             // The counter type has to be set first, because the later calls configure that mode.
-            error = VELROLINImport.VELROLIN_CI_SetCounterType(_devHandle.Handle, _channelID, cntType);//设备工作模式设置
+            error = VELROLINImport.VELROLIN_CI_SetCounterType(_device.Handle, _channelID, cntType);//设备工作模式设置
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -143,14 +143,14 @@ namespace VELROLIN
 
             // The Z reload switch is sent in every mode, not only the encoder, so
             // QuadEncoder.ZReloadEnabled is written even for edge counting.
-            error = VELROLINImport.VELROLIN_CI_SetZReloadEnabled(_devHandle.Handle, _channelID, Convert.ToByte(QuadEncoder.ZReloadEnabled));
+            error = VELROLINImport.VELROLIN_CI_SetZReloadEnabled(_device.Handle, _channelID, Convert.ToByte(QuadEncoder.ZReloadEnabled));
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
             }
 
             //设置初始值，和计数方向
-            error = VELROLINImport.VELROLIN_CI_SetCounterParamet(_devHandle.Handle, _channelID, count, isCountUp);
+            error = VELROLINImport.VELROLIN_CI_SetCounterParamet(_device.Handle, _channelID, count, isCountUp);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -162,12 +162,12 @@ namespace VELROLIN
                 // LevelPolarity.None turns the pause trigger off; the None polarity value is still
                 // passed along with the off flag.
                 bool isUsing = (EdgeCounting.Pause.ActivePolarity == LevelPolarity.None) ? false : true;
-                error = VELROLINImport.VELROLIN_CI_SetPauseTriggerLevel(_devHandle.Handle, _channelID, Convert.ToByte(isUsing), (int)EdgeCounting.Pause.ActivePolarity);//设备暂停触发，暂停之后，计数不会改变
+                error = VELROLINImport.VELROLIN_CI_SetPauseTriggerLevel(_device.Handle, _channelID, Convert.ToByte(isUsing), (int)EdgeCounting.Pause.ActivePolarity);//设备暂停触发，暂停之后，计数不会改变
                 if (0 != error)
                 {
                     throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
                 }
-                error = VELROLINImport.VELROLIN_CI_SetEdgeCountEvent(_devHandle.Handle, _channelID, (int)EdgeCounting.OutEvent.IdleState, EdgeCounting.OutEvent.Threshold);//当设置计数事件时，计数值达到阈值，则会产生此事件，一般用于软件模拟的多通道中断的控制上
+                error = VELROLINImport.VELROLIN_CI_SetEdgeCountEvent(_device.Handle, _channelID, (int)EdgeCounting.OutEvent.IdleState, EdgeCounting.OutEvent.Threshold);//当设置计数事件时，计数值达到阈值，则会产生此事件，一般用于软件模拟的多通道中断的控制上
                 if (0 != error)
                 {
                     throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -176,7 +176,7 @@ namespace VELROLIN
 
             // Every configuration call throws on its first nonzero code, so a failure here leaves
             // the counter configured but not running and _isStart false.
-            error = VELROLINImport.VELROLIN_CI_Start(_devHandle.Handle, _channelID);//启动设备
+            error = VELROLINImport.VELROLIN_CI_Start(_device.Handle, _channelID);//启动设备
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -193,7 +193,7 @@ namespace VELROLIN
             // not started.
             _isStart = false;
             int error = 0;
-            error = VELROLINImport.VELROLIN_CI_Stop(_devHandle.Handle, _channelID);//停止设备
+            error = VELROLINImport.VELROLIN_CI_Stop(_device.Handle, _channelID);//停止设备
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -214,7 +214,7 @@ namespace VELROLIN
             {
                 case CIType.EdgeCounting:
                 case CIType.QuadEncoder:
-                    error = VELROLINImport.VELROLIN_CI_ReadSingleCountValue(_devHandle.Handle, _channelID, out count);
+                    error = VELROLINImport.VELROLIN_CI_ReadSingleCountValue(_device.Handle, _channelID, out count);
                     if (0 != error)
                     {
                         throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -241,13 +241,13 @@ namespace VELROLIN
                 // For Period the second driver output goes into measurement; for Frequency the
                 // first does.
                 case CIType.Period:
-                    error = VELROLINImport.VELROLIN_CI_ReadSingleMeasureValue(_devHandle.Handle, _channelID, out measurement2, out measurement,timeout);
+                    error = VELROLINImport.VELROLIN_CI_ReadSingleMeasureValue(_device.Handle, _channelID, out measurement2, out measurement,timeout);
                     break;
                 case CIType.Frequency:
-                    error = VELROLINImport.VELROLIN_CI_ReadSingleMeasureValue(_devHandle.Handle, _channelID, out measurement, out measurement2, timeout);
+                    error = VELROLINImport.VELROLIN_CI_ReadSingleMeasureValue(_device.Handle, _channelID, out measurement, out measurement2, timeout);
                     break;
                 default:
-                    error = VELROLINImport.VELROLIN_CI_ReadSingleMeasureValue(_devHandle.Handle, _channelID, out measurement, out measurement2, timeout);
+                    error = VELROLINImport.VELROLIN_CI_ReadSingleMeasureValue(_device.Handle, _channelID, out measurement, out measurement2, timeout);
                     throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "The current application type is not applicable to this method overload.");
             }
             if (0 != error)
@@ -271,7 +271,7 @@ namespace VELROLIN
             {
                 case CIType.TwoEdgeSeparation:
                 case CIType.Pulse:
-                    error = VELROLINImport.VELROLIN_CI_ReadSingleMeasureValue(_devHandle.Handle, _channelID, out measurement1, out measurement2, timeout);
+                    error = VELROLINImport.VELROLIN_CI_ReadSingleMeasureValue(_device.Handle, _channelID, out measurement1, out measurement2, timeout);
                     if (0 != error)
                     {
                         throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -287,7 +287,7 @@ namespace VELROLIN
 
         private CIType _type;
 
-        private readonly VELROLINDevice _devHandle;
+        private readonly VELROLINDevice _device;
         private uint _channelID;
         private bool _isStart;
         #endregion

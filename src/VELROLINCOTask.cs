@@ -15,8 +15,8 @@ namespace VELROLIN
         public VELROLINCOTask(int channel)
         {
             // Uses the device at slot 0; a null instance means the device could not be opened.
-            _devHandle = VELROLINDevice.GetInstance(0);
-            if (_devHandle == null)
+            _device = VELROLINDevice.GetInstance(0);
+            if (_device == null)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.OpenDeviceFailed, "Device Inital Failed,Please Check Device SlotNum or Device Driver");
             }
@@ -30,8 +30,8 @@ namespace VELROLIN
         /// <param name="channel">脉冲通道</param>
         public VELROLINCOTask(string boardName, int channel)
         {
-            _devHandle = VELROLINDevice.GetInstance(boardName);
-            if (_devHandle == null)
+            _device = VELROLINDevice.GetInstance(boardName);
+            if (_device == null)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.OpenDeviceFailed, "Device Inital Failed,Please Check Device AliasName or Device Driver。");
             }
@@ -67,7 +67,7 @@ namespace VELROLIN
         /// </summary>
         public VELROLINDevice Device
         {
-            get { return _devHandle; }
+            get { return _device; }
         }
 
         #region 驱动函数
@@ -94,7 +94,7 @@ namespace VELROLIN
                 // 1e8 is the tick rate used to turn times and frequency into ticks; Start uses the
                 // same value.
                 pulse.ToHighLowTick(1e8, out highTicks, out lowTicks);
-                error = VELROLINImport.VELROLIN_CO_SetFrequency(_devHandle.Handle, _channelID, highTicks, lowTicks);
+                error = VELROLINImport.VELROLIN_CO_SetFrequency(_device.Handle, _channelID, highTicks, lowTicks);
                 if (0 != error)
                 {
                     // The driver's code is put in the message, and InvalidParameter is reported as
@@ -139,7 +139,7 @@ namespace VELROLIN
 
             _pulse.ToHighLowTick(1e8, out highTicks, out lowTicks);
             //设置计数频率
-            error = VELROLINImport.VELROLIN_CO_SetFrequency(_devHandle.Handle, _channelID, highTicks, lowTicks);
+            error = VELROLINImport.VELROLIN_CO_SetFrequency(_device.Handle, _channelID, highTicks, lowTicks);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -147,13 +147,13 @@ namespace VELROLIN
 
             //设置计数个数
             highValue = _pulse.Count;
-            error = VELROLINImport.VELROLIN_CO_SetCounterParamet(_devHandle.Handle, _channelID, highValue, (int)_idleState);
+            error = VELROLINImport.VELROLIN_CO_SetCounterParamet(_device.Handle, _channelID, highValue, (int)_idleState);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
             }
 
-            error = VELROLINImport.VELROLIN_CO_Start(_devHandle.Handle, _channelID);
+            error = VELROLINImport.VELROLIN_CO_Start(_device.Handle, _channelID);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -168,7 +168,7 @@ namespace VELROLIN
         {
             _isStart = false;
             int error = 0;
-            error = VELROLINImport.VELROLIN_CO_Stop(_devHandle.Handle, _channelID);
+            error = VELROLINImport.VELROLIN_CO_Stop(_device.Handle, _channelID);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -186,7 +186,7 @@ namespace VELROLIN
             int error = 0;
             Byte stopped = 0;
             //BOOL32 Read Value
-            error = VELROLINImport.VELROLIN_CO_WaitUntilDone(_devHandle.Handle, _channelID, out stopped, timeout);
+            error = VELROLINImport.VELROLIN_CO_WaitUntilDone(_device.Handle, _channelID, out stopped, timeout);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -200,7 +200,7 @@ namespace VELROLIN
         #endregion
 
         #region privated field
-        private readonly VELROLINDevice _devHandle;
+        private readonly VELROLINDevice _device;
         private uint _channelID;
         private bool _isStart;
         #endregion

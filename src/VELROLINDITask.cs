@@ -16,8 +16,8 @@ namespace VELROLIN
         public VELROLINDITask()
         {
             // Uses the device at slot 0; a null instance means the device could not be opened.
-            _devHandle = VELROLINDevice.GetInstance(0);
-            if (_devHandle == null)
+            _device = VELROLINDevice.GetInstance(0);
+            if (_device == null)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.OpenDeviceFailed, "OpenDeviceFailed。");
             }
@@ -29,8 +29,8 @@ namespace VELROLIN
         /// <param name="boardName"></param>
         public VELROLINDITask(string boardName)
         {
-            _devHandle = VELROLINDevice.GetInstance(boardName);
-            if (_devHandle == null)
+            _device = VELROLINDevice.GetInstance(boardName);
+            if (_device == null)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.OpenDeviceFailed, "OpenDeviceFailed。");
             }
@@ -49,7 +49,7 @@ namespace VELROLIN
         /// </summary>
         public VELROLINDevice Device
         {
-            get { return _devHandle; }
+            get { return _device; }
         }
 
         #endregion
@@ -144,7 +144,7 @@ namespace VELROLIN
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
             }
 
-            error = VELROLINImport.VELROLIN_DI_Start(_devHandle.Handle);
+            error = VELROLINImport.VELROLIN_DI_Start(_device.Handle);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -159,7 +159,7 @@ namespace VELROLIN
         {
             _isStart = false;
             int error = 0;
-            error = VELROLINImport.VELROLIN_DI_Stop(_devHandle.Handle);
+            error = VELROLINImport.VELROLIN_DI_Stop(_device.Handle);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -183,7 +183,7 @@ namespace VELROLIN
             {
                 // The line is read by its hardware number, and the value comes back in element 0
                 // of the buffer.
-                error = VELROLINImport.VELROLIN_DI_ReadSinglePoint(_devHandle.Handle, _allLineValues, line);
+                error = VELROLINImport.VELROLIN_DI_ReadSinglePoint(_device.Handle, _allLineValues, line);
                 if (0 != error)
                 {
                     throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -209,7 +209,7 @@ namespace VELROLIN
             {
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidUserDataBuffer, "InvalidUserDataBuffer!");
             }
-            error = VELROLINImport.VELROLIN_DI_ReadSinglePoint(_devHandle.Handle, _allLineValues, -1);
+            error = VELROLINImport.VELROLIN_DI_ReadSinglePoint(_device.Handle, _allLineValues, -1);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -243,13 +243,13 @@ namespace VELROLIN
                 // The order of lines sent to the driver follows the order of Channels.
                 _channelID[i] = (byte)(Channels[i].LineNum);
             }
-            error |= VELROLINImport.VELROLIN_DI_AddLines(_devHandle.Handle, _channelID, (UInt32)Channels.Count);
+            error |= VELROLINImport.VELROLIN_DI_AddLines(_device.Handle, _channelID, (UInt32)Channels.Count);
             return error;
         }
         #endregion
 
         #region privated field
-        private VELROLINDevice _devHandle;
+        private VELROLINDevice _device;
         private byte[] _channelID;
         private bool _isStart;
         byte[] _allLineValues = new byte[16];

@@ -17,8 +17,8 @@ namespace VELROLIN
         public VELROLINDOTask()
         {
             // Uses the device at slot 0; a null instance means the device could not be opened.
-            _devHandle = VELROLINDevice.GetInstance(0);
-            if (_devHandle == null)
+            _device = VELROLINDevice.GetInstance(0);
+            if (_device == null)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.OpenDeviceFailed, "OpenDeviceFailed。");
             }
@@ -30,8 +30,8 @@ namespace VELROLIN
         /// <param name="boardName"></param>
         public VELROLINDOTask(string boardName)
         {
-            _devHandle = VELROLINDevice.GetInstance(boardName);
-            if (_devHandle == null)
+            _device = VELROLINDevice.GetInstance(boardName);
+            if (_device == null)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.OpenDeviceFailed, "OpenDeviceFailed。");
             }
@@ -50,7 +50,7 @@ namespace VELROLIN
         /// </summary>
         public VELROLINDevice Device
         {
-            get { return _devHandle; }
+            get { return _device; }
         }
 
         #endregion
@@ -144,13 +144,13 @@ namespace VELROLIN
             // Values buffered before Start are written to every line first, so the outputs start
             // at the levels already set, zero by default. The buffer is kept by line number and
             // sent in the order of the added lines.
-            error = VELROLINImport.VELROLIN_DO_WriteSinglePoint(_devHandle.Handle, Array.ConvertAll(_channelID, l => _writeAllPoint[l]), -1);
+            error = VELROLINImport.VELROLIN_DO_WriteSinglePoint(_device.Handle, Array.ConvertAll(_channelID, l => _writeAllPoint[l]), -1);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
             }
 
-            error = VELROLINImport.VELROLIN_DO_Start(_devHandle.Handle);
+            error = VELROLINImport.VELROLIN_DO_Start(_device.Handle);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -165,7 +165,7 @@ namespace VELROLIN
         {
             _isStart = false;
             int error = 0;
-            error = VELROLINImport.VELROLIN_DO_Stop(_devHandle.Handle);
+            error = VELROLINImport.VELROLIN_DO_Stop(_device.Handle);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -192,7 +192,7 @@ namespace VELROLIN
                 _singleLine = (byte)(writeValue ? 1 : 0);
                 if (_isStart)
                 {
-                    error = VELROLINImport.VELROLIN_DO_WriteSinglePoint(_devHandle.Handle, new byte[] { _singleLine }, line);
+                    error = VELROLINImport.VELROLIN_DO_WriteSinglePoint(_device.Handle, new byte[] { _singleLine }, line);
                     if (0 != error)
                     {
                         throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -223,7 +223,7 @@ namespace VELROLIN
             }
             if (_isStart)
             {
-                error = VELROLINImport.VELROLIN_DO_WriteSinglePoint(_devHandle.Handle, Array.ConvertAll(_channelID, l => _writeAllPoint[l]), -1);
+                error = VELROLINImport.VELROLIN_DO_WriteSinglePoint(_device.Handle, Array.ConvertAll(_channelID, l => _writeAllPoint[l]), -1);
                 if (0 != error)
                 {
                     throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -250,14 +250,14 @@ namespace VELROLIN
             {
                 _channelID[i] = (byte)(Channels[i].LineNum);
             }
-            error = VELROLINImport.VELROLIN_DO_AddLines(_devHandle.Handle, _channelID, (UInt32)Channels.Count);
+            error = VELROLINImport.VELROLIN_DO_AddLines(_device.Handle, _channelID, (UInt32)Channels.Count);
 
             return error;
         }
         #endregion
 
         #region privated field
-        private VELROLINDevice _devHandle;
+        private VELROLINDevice _device;
         private byte _singleLine;
         private bool _isStart;
         private byte[] _channelID;
