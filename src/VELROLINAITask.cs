@@ -18,9 +18,9 @@ namespace VELROLIN
         bool _aiStarted;
         int _mode;
         double _actualSampleRate;
-        ulong _RecordDataLength;     //需要存储的点数
-        ulong _WriteDateLength;        //已经存储的点数
-        bool RecordDone;
+        ulong _recordDataLength;     //需要存储的点数
+        ulong _writtenDataLength;        //已经存储的点数
+        bool _recording;
        
         CircularBuffer<double> _circularBuffer;	
         Thread _thdWriteDataFile;       //存储线程
@@ -44,7 +44,7 @@ namespace VELROLIN
         {
             // Opens device index 0. A null instance means the device could not be opened, and the
             // task is never built.
-            _device =  VELROLINDevice.GetInstance((ushort)0);
+            _device =  VELROLINDevice.GetInstance(0);
             if (this._device == null)
             {
                throw new JYDriverException(JYDriverExceptionPublic.OpenDeviceFailed, "Device Inital Failed,Please Check Device SlotNum or Device Driver");
@@ -818,10 +818,8 @@ namespace VELROLIN
                 throw new JYDriverException(JYDriverExceptionPublic.OnlySupportRecordMode, "OnlySupportRecordMode");
             }
             // The total amount of data currently saved in the record file  
-            recordedLength = this._WriteDateLength / this._adjustedSampleRate;
-            // RecordDone is true while the writer loop runs, so this is inverted to report
-            // completion.
-            recordDone = !this.RecordDone;
+            recordedLength = this._writtenDataLength / this._adjustedSampleRate;
+            recordDone = !this._recording;
 
             _threadException.ReportThreadExceptions();
         }
@@ -887,7 +885,7 @@ namespace VELROLIN
             {
                 throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
-            result = this.ConfigTigger();
+            result = this.ConfigTrigger();
             if (result != 0)
             {
                 throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
@@ -913,15 +911,15 @@ namespace VELROLIN
                 _recordBlockSize = (int)Math.Floor(SampleRate / 10);
                 // The target length is in points per channel, which is rate times seconds. For
                 // example, 10,000 Hz for 1 s gives 10,000 points.
-                _RecordDataLength = (ulong)(this.SampleRate * Record.Length);
-                _WriteDateLength = 0;
+                _recordDataLength = (ulong)(this.SampleRate * Record.Length);
+                _writtenDataLength = 0;
                 
                 _threadException.ClearThreadExceptions();
                 _thdWriteDataFile = new Thread(RecordThread);
-                // The file must be open and RecordDone set to true before the thread starts, or
+                // The file must be open and _recording set to true before the thread starts, or
                 // the loop would exit at once or write with no writer.
                 this.CreateRecordFile();
-                this.RecordDone = true;
+                this._recording = true;
                 _thdWriteDataFile.Start();
             }
 
@@ -959,7 +957,7 @@ namespace VELROLIN
             {
                 // Clearing this flag ends the writer loop. The thread closes the file itself when
                 // the loop ends.
-                this.RecordDone = false;
+                this._recording = false;
                 if (_thdWriteDataFile.IsAlive)
                 {
                     //wait the thread to 30 seconds, if thread cannot done,we will kill it...
@@ -1039,17 +1037,17 @@ namespace VELROLIN
             switch (this.Mode)
             {
                 case AIMode.Continuous:
-                    this._mode = 1;
+                    this._mode = VELROLINImport.VELROLIN_AI_Continuous;
                     break;
                 // Modes map to the device codes 0 for finite, 1 for continuous and 2 for single.
                 case AIMode.Record:     //Record mode actully is continuous mode
-                    this._mode = 1;
+                    this._mode = VELROLINImport.VELROLIN_AI_Continuous;
                     break;
                 case AIMode.Finite:
-                    this._mode = 0;
+                    this._mode = VELROLINImport.VELROLIN_AI_Finite;
                     break;
                 case AIMode.Single:
-                    this._mode = 2;
+                    this._mode = VELROLINImport.VELROLIN_AI_Single;
                     break;
             }
 
@@ -1077,7 +1075,7 @@ namespace VELROLIN
             return VELROLINImport.VELROLIN_AI_SetSamplesToAcquire(this._device.Handle, (uint)this.SamplesToAcquire);
         }
 
-        int ConfigTigger()
+        int ConfigTrigger()
         {
             int result = 0;
             result = VELROLINImport.VELROLIN_AI_SetStartTriggerType(this._device.Handle, (int)this.Trigger.Type);
@@ -1118,13 +1116,13 @@ namespace VELROLIN
             double[] tmpdata = new double[this._recordBlockSize*Channels.Count];
             byte[] byteData = new byte[this._recordBlockSize * Channels.Count * 8];
 
-            uint read_sampleCount = 0;
-            int uPreviewDataCount = 0;
+            uint samplesRead = 0;
+            int previewBlockCount = 0;
 
 
 
 
-            while (this.RecordDone == true )
+            while (this._recording)
             {
 
                 if (this.Record.Mode == RecordMode.Finite)
@@ -1136,29 +1134,29 @@ namespace VELROLIN
                         {
                             //读取数据
                             VELROLINImport.VELROLIN_AI_ReadData(this._device.Handle, tmpdata, (uint)this._recordBlockSize, 100,
-                                                                      ref read_sampleCount);
+                                                                      ref samplesRead);
                            
                             Buffer.BlockCopy(tmpdata, 0, byteData, 0, byteData.Length);
 
                            
                             //保存数据
-                            if (this._RecordDataLength - this._WriteDateLength >= (ulong)this._recordBlockSize)
+                            if (this._recordDataLength - this._writtenDataLength >= (ulong)this._recordBlockSize)
                             {
                                 this.WriteDataToFile(byteData, 0, byteData.Length);
-                                this._WriteDateLength += (ulong)this._recordBlockSize;
+                                this._writtenDataLength += (ulong)this._recordBlockSize;
                             }
                             else
                             {
                                 // The final partial block is trimmed to the remaining points times
                                 // the channels times 8 bytes. For example, 300 remaining points on
                                 // 2 channels gives 4800 bytes.
-                                this.WriteDataToFile(byteData, 0, (int)(this._RecordDataLength - this._WriteDateLength) * this.Channels.Count * 8);
-                                this.RecordDone = false;
-                                this._WriteDateLength = this._RecordDataLength;
+                                this.WriteDataToFile(byteData, 0, (int)(this._recordDataLength - this._writtenDataLength) * this.Channels.Count * 8);
+                                this._recording = false;
+                                this._writtenDataLength = this._recordDataLength;
                             }
 
                             // get preview data
-                            uPreviewDataCount++;
+                            previewBlockCount++;
 							_circularBuffer.Enqueue(tmpdata);
                         }
                         else
@@ -1174,16 +1172,16 @@ namespace VELROLIN
                     if (this.AvailableSamples >= (ulong)this._recordBlockSize)
                     {
                         VELROLINImport.VELROLIN_AI_ReadData(_device.Handle, tmpdata, (uint)_recordBlockSize, 100,
-                                                                  ref read_sampleCount);
+                                                                  ref samplesRead);
 
                         Buffer.BlockCopy(tmpdata, 0, byteData, 0, byteData.Length);
                         WriteDataToFile(byteData, 0, byteData.Length);
 
 
-                        this._WriteDateLength += (ulong)this._recordBlockSize;
+                        this._writtenDataLength += (ulong)this._recordBlockSize;
 
                          //get preview data
-						uPreviewDataCount++;
+						previewBlockCount++;
                         _circularBuffer.Enqueue(tmpdata);
                     }
                     else
@@ -1193,9 +1191,9 @@ namespace VELROLIN
                 }
                 // After more than 10 blocks the preview buffer is emptied, so preview holds at
                 // most about the last second of data.
-                if (uPreviewDataCount > 10)
+                if (previewBlockCount > 10)
                 {
-                    uPreviewDataCount = 0;
+                    previewBlockCount = 0;
                     // clear FIFO 's data
                     this._circularBuffer.Clear();
                 }
