@@ -34,8 +34,8 @@ namespace VELROLIN
                 // clock, not the rate that was requested. For example, a 10,000,000 Hz board clock
                 // with 300,000 requested gives divider floor(33.33) = 33, which reports about
                 // 303,030.3.
-                uint updateDiv = (uint)Math.Floor(_device.BoardClockRate / (_adjustedUpdateRate * 1.0));
-                return _device.BoardClockRate / (updateDiv * 1.0);
+                uint updateDiv = (uint)Math.Floor(_device.BoardClockRate / _adjustedUpdateRate);
+                return _device.BoardClockRate / updateDiv;
             }
             set
             {
@@ -235,8 +235,7 @@ namespace VELROLIN
             {
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "Channel has been added, cannot add again");
             }
-            AOChannel _channel = new AOChannel(chnId);
-            Channels.Add(_channel);
+            Channels.Add(new AOChannel(chnId));
         }
 
         /// <summary>
@@ -266,8 +265,7 @@ namespace VELROLIN
                 {
                     throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "Channel has been added, cannot add again");
                 }
-                AOChannel _channel = new AOChannel(chnsId[i]);
-                Channels.Add(_channel);
+                Channels.Add(new AOChannel(chnsId[i]));
             }
         }
 
@@ -311,8 +309,8 @@ namespace VELROLIN
         /// <param name="timeout">The wait time before the data is written.</param>
         public void WriteData(IntPtr buf, int samplesPerChannel, int timeout = 10000)
         {
-            int _result = 0;
-            uint _numSampsPerChanWritten = 0;
+            int result = 0;
+            uint samplesWritten = 0;
             // The total sample count is samples per channel times the number of channels. For
             // example, 500 samples on 2 channels is 1000 values. The caller must supply that many
             // interleaved values at buf.
@@ -321,11 +319,11 @@ namespace VELROLIN
             {
                 throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid, "ChannelNumberParameterInvalid");
             }
-            _result = VELROLINImport.VELROLIN_AO_WriteData(_device.Handle, buf, count, timeout, out _numSampsPerChanWritten);
+            result = VELROLINImport.VELROLIN_AO_WriteData(_device.Handle, buf, count, timeout, out samplesWritten);
             
-            if (_result != 0)
+            if (result != 0)
             {
-                throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
             
         }
@@ -341,8 +339,8 @@ namespace VELROLIN
         /// <param name="timeout">The wait time before the data is written.</param>
         public void WriteData(double[,] buf, int timeout = 10000)
         {
-            int _result = 0;
-            uint _numSampsPerChanWritten = 0;
+            int result = 0;
+            uint samplesWritten = 0;
             if (Channels.Count <= 0)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid, "ChannelNumberParameterInvalid");
@@ -355,10 +353,10 @@ namespace VELROLIN
                 arrayAddress = handle.AddrOfPinnedObject();
                 // The whole 2D array is written in its row-major memory order, so each row must
                 // hold one sample for every channel in channel-adding order.
-                _result = VELROLINImport.VELROLIN_AO_WriteData(_device.Handle, arrayAddress, (uint)buf.Length, timeout, out _numSampsPerChanWritten);
-                if (_result != 0)
+                result = VELROLINImport.VELROLIN_AO_WriteData(_device.Handle, arrayAddress, (uint)buf.Length, timeout, out samplesWritten);
+                if (result != 0)
                 {
-                    throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                    throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
                 }
             }
             finally
@@ -378,18 +376,18 @@ namespace VELROLIN
         /// <param name="timeout">The wait time before the data is written.</param>
         public void WriteData(double[] buf, int timeout = 10000)
         {
-            int _result = 0;
-            uint _numSampsPerChanWritten = 0;
+            int result = 0;
+            uint samplesWritten = 0;
             if (Channels.Count <= 0)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid, "ChannelNumberParameterInvalid");
             }
             // The buffer length is the total value count across all channels, interleaved in
             // channel-adding order.
-            _result = VELROLINImport.VELROLIN_AO_WriteData(_device.Handle, buf, (uint)buf.Length, timeout, out _numSampsPerChanWritten);
-            if (_result != 0)
+            result = VELROLINImport.VELROLIN_AO_WriteData(_device.Handle, buf, (uint)buf.Length, timeout, out samplesWritten);
+            if (result != 0)
             {
-                throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
         }
 
@@ -402,7 +400,7 @@ namespace VELROLIN
         /// while writing single point.</param>
         public void WriteSinglePoint(double[] writeValues)
         {
-            int _result = 0;
+            int result = 0;
             // Extra values beyond the channel count are ignored. Too few values is an error.
             if (writeValues.Length < Channels.Count)
             {
@@ -412,10 +410,10 @@ namespace VELROLIN
             if (_aoStarted)
             {
                 // A channel argument of -1 writes one value to every enabled channel at once.
-                _result = VELROLINImport.VELROLIN_AO_WriteSinglePoint(_device.Handle, writeValues, -1);
-                if (_result != 0)
+                result = VELROLINImport.VELROLIN_AO_WriteSinglePoint(_device.Handle, writeValues, -1);
+                if (result != 0)
                 {
-                    throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                    throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
                 }
             }
             else
@@ -439,7 +437,7 @@ namespace VELROLIN
         /// <param name="channel">The channel num for the given writeValue,range 0~1.</param>
         public void WriteSinglePoint(double writeValue, int channel)
         {
-            int _result = 0;
+            int result = 0;
             // The lookup maps a channel ID to its position in the adding order, and that position
             // is the slot used in the buffered point.
             int index = Channels.FindIndex(t => t.ChannelID == channel);
@@ -451,12 +449,12 @@ namespace VELROLIN
                 {
                     // While running, only the named channel is updated. The value goes straight to
                     // the device.
-                    _result = VELROLINImport.VELROLIN_AO_WriteSinglePoint(_device.Handle,
+                    result = VELROLINImport.VELROLIN_AO_WriteSinglePoint(_device.Handle,
                                                                            new double[]{ writeValue},
                                                                            channel);
-                    if (_result != 0)
+                    if (result != 0)
                     {
-                        throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                        throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
                     }
                 }
                 else
@@ -480,16 +478,16 @@ namespace VELROLIN
         /// <returns>Ture 成功。或则false ，未成功。</returns>
         public bool WaitUntilDone(int timeout = 10000)
         {
-            int _result = 0;
+            int result = 0;
             byte isDone = 0;
-            _result = VELROLINImport.VELROLIN_AO_WaitUntilDone(_device.Handle, out isDone, timeout);
-            if (_result != 0)
+            result = VELROLINImport.VELROLIN_AO_WaitUntilDone(_device.Handle, out isDone, timeout);
+            if (result != 0)
             {
-                throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
             // This returns true only when the device reports exactly 1. A timeout with no error
             // returns false rather than throwing.
-            return (isDone == 1) ? true : false;
+            return isDone == 1;
         }
 
         /// <summary>
@@ -497,7 +495,7 @@ namespace VELROLIN
         /// </summary>
         public void Start()
         {
-            int _result = 0;
+            int result = 0;
             // A second Start is a logged no-op, so configuration changed after the first Start is
             // not applied.
             if (_aoStarted)
@@ -508,48 +506,48 @@ namespace VELROLIN
             // Configuration is sent in a fixed order: channels, mode, rate, clock, finite samples,
             // trigger, calibration, then completion state. The first failure throws, and the task
             // stays not started.
-            _result = ConfigChannel();
-            if (_result != 0)
+            result = ConfigChannel();
+            if (result != 0)
             {
-                throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
-            _result = ConfigMode();
-            if (_result != 0)
+            result = ConfigMode();
+            if (result != 0)
             {
-                throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
-            _result = ConfigUpdateRate();
-            if (_result != 0)
+            result = ConfigUpdateRate();
+            if (result != 0)
             {
-                throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
-            _result = ConfigClock();
-            if (_result != 0)
+            result = ConfigClock();
+            if (result != 0)
             {
-                throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
-            _result = ConfigFiniteSamples();
-            if (_result != 0)
+            result = ConfigFiniteSamples();
+            if (result != 0)
             {
-                throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
-            _result = ConfigTrigger();
-            if (_result != 0)
+            result = ConfigTrigger();
+            if (result != 0)
             {
-                throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
 
             // The byte passed is 1 when GetAOCalibrationState returns true and 0 otherwise.
-            _result = VELROLINImport.VELROLIN_AO_DisableCalibration(_device.Handle,
+            result = VELROLINImport.VELROLIN_AO_DisableCalibration(_device.Handle,
                 (byte)((VELROLINMiscellaneous.GetAOCalibrationState(_device)) ? 1 : 0));
-            if (_result != 0)
+            if (result != 0)
             {
-                throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
-            _result = VELROLINImport.VELROLIN_AO_SetOutputCompleteState(_device.Handle, (int)CompleteState);
-            if (_result != 0)
+            result = VELROLINImport.VELROLIN_AO_SetOutputCompleteState(_device.Handle, (int)CompleteState);
+            if (result != 0)
             {
-                throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
 
             //in single mode, need write a point firstly before calling start.
@@ -557,19 +555,19 @@ namespace VELROLIN
             {
                 // In Single mode, the point buffered by WriteSinglePoint is pushed before the
                 // device starts, so output begins at that value.
-                _result = VELROLINImport.VELROLIN_AO_WriteSinglePoint(_device.Handle, _aoWriteSinglePoint, -1);
-                if (_result != 0)
+                result = VELROLINImport.VELROLIN_AO_WriteSinglePoint(_device.Handle, _aoWriteSinglePoint, -1);
+                if (result != 0)
                 {
-                    throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                    throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
                 }
             }
             // Signal routes are programmed last, just before the device start.
             SignalExport.Arm();
 
-            _result = VELROLINImport.VELROLIN_AO_Start(_device.Handle);
-            if (_result != 0)
+            result = VELROLINImport.VELROLIN_AO_Start(_device.Handle);
+            if (result != 0)
             {
-                throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
             // This is set only after every step above has succeeded.
             _aoStarted = true;
@@ -580,14 +578,14 @@ namespace VELROLIN
         /// </summary>
         public void SendSoftwareTrigger()
         {
-            int _result = 0;
+            int result = 0;
             // When the task is not started, this call does nothing and does not throw.
             if (_aoStarted)
             {
-                _result = VELROLINImport.VELROLIN_AO_SendSoftTrigger(_device.Handle);
-                if (_result != 0)
+                result = VELROLINImport.VELROLIN_AO_SendSoftTrigger(_device.Handle);
+                if (result != 0)
                 {
-                    throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                    throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
                 }
             }
         }
@@ -597,15 +595,15 @@ namespace VELROLIN
         /// </summary>
         public void Stop()
         {
-            int _result = 0;
+            int result = 0;
             // The flag is cleared and the routes are undone before the device stop call, so both
             // happen even if that call fails. Stop also runs when the task was never started.
             _aoStarted = false;
             SignalExport.Reset();
-            _result = VELROLINImport.VELROLIN_AO_Stop(_device.Handle);
-            if (_result != 0)
+            result = VELROLINImport.VELROLIN_AO_Stop(_device.Handle);
+            if (result != 0)
             {
-                throw new JYDriverException(_result, JYError.GetErrorCodeMessage(_result));
+                throw new JYDriverException(result, JYError.GetErrorCodeMessage(result));
             }
         }
 
@@ -622,7 +620,7 @@ namespace VELROLIN
         /// </summary>
         private int ConfigChannel()
         {
-            int _result = 0;
+            int result = 0;
             if (Channels.Count <= 0)
             {
                 throw new JYDriverException(JYDriverExceptionPublic.NoChannelAdded, "NoChannelAdded!");
@@ -638,8 +636,8 @@ namespace VELROLIN
                 // channel order.
                 channels[i] = (char)Channels[i].ChannelID;
             }
-            _result = VELROLINImport.VELROLIN_AO_EnableChannel(_device.Handle, (uint)Channels.Count, channels);
-            return _result;
+            result = VELROLINImport.VELROLIN_AO_EnableChannel(_device.Handle, (uint)Channels.Count, channels);
+            return result;
         }
 
         /// <summary>
@@ -658,12 +656,11 @@ namespace VELROLIN
         /// </summary>
         private int ConfigUpdateRate()
         {
-            double _adjUpdateRate = 0.0;
             // The rate the device adopts is returned through the out value but not kept. The
             // UpdateRate getter computes its own value from the board clock.
             return VELROLINImport.VELROLIN_AO_SetUpdateRate(_device.Handle,
                                                               _adjustedUpdateRate,
-                                                              out _adjUpdateRate);
+                                                              out _);
         }
 
         /// <summary>
@@ -671,9 +668,7 @@ namespace VELROLIN
         /// </summary>
         private int ConfigMode()
         {
-            uint _mode = 0;
-            _mode = (uint)Mode;
-            return VELROLINImport.VELROLIN_AO_SetMode(_device.Handle, _mode);
+            return VELROLINImport.VELROLIN_AO_SetMode(_device.Handle, (uint)Mode);
         }
 
         /// <summary>
