@@ -9,7 +9,7 @@ namespace VELROLIN
         Frequency = VELROLINImport.VELROLIN_CI_Measure_FrequencyOrPeriod,
         Pulse = VELROLINImport.VELROLIN_CI_Measure_PulseWidth,
         TwoPulse = VELROLINImport.VELROLIN_CI_Measure_EdgeSeparation,
-        QuardureX2 = VELROLINImport.VELROLIN_CI_EncoderX2,
-        QuardureX4 = VELROLINImport.VELROLIN_CI_EncoderX4
+        QuadratureX2 = VELROLINImport.VELROLIN_CI_EncoderX2,
+        QuadratureX4 = VELROLINImport.VELROLIN_CI_EncoderX4
     }
 }

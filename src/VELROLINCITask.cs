@@ -102,16 +102,16 @@ namespace VELROLIN
         /// </summary>
         public void Start()
         {
-            // count and isCountUp stay 0 for every mode except edge counting and the quadrature
+            // count and direction stay 0 for every mode except edge counting and the quadrature
             // encoder, so those modes start from a zero count.
             int error = 0;
             int count = 0;
-            int isCountUp = 0;
+            int direction = 0;
             int cntType = 0;
             //设置测量类型
             switch (Type)
             {
-                case CIType.EdgeCounting: cntType = (int)CounterConst.EdgeCounting; count = EdgeCounting.InitialCount; isCountUp = (int)EdgeCounting.Direction; break;
+                case CIType.EdgeCounting: cntType = (int)CounterConst.EdgeCounting; count = EdgeCounting.InitialCount; direction = (int)EdgeCounting.Direction; break;
                 case CIType.Frequency: cntType = (int)CounterConst.Frequency; break;
                 // Period uses the same driver counter type as Frequency; the two modes differ only
                 // in which output ReadSinglePoint takes from the driver.
@@ -122,11 +122,11 @@ namespace VELROLIN
                     {
                         switch (QuadEncoder.EncodingType)
                         {
-                            case QuadEncodingType.X2: cntType = (int)CounterConst.QuardureX2; break;
-                            case QuadEncodingType.X4: cntType = (int)CounterConst.QuardureX4; break;
+                            case QuadEncodingType.X2: cntType = (int)CounterConst.QuadratureX2; break;
+                            case QuadEncodingType.X4: cntType = (int)CounterConst.QuadratureX4; break;
                             // Any encoding type other than X4 falls back to X2.
                             default:
-                                cntType = (int)CounterConst.QuardureX2; break;
+                                cntType = (int)CounterConst.QuadratureX2; break;
                         }
                         count = QuadEncoder.InitialCount;
                         break;
@@ -150,7 +150,7 @@ namespace VELROLIN
             }
 
             //设置初始值，和计数方向
-            error = VELROLINImport.VELROLIN_CI_SetCounterParamet(_device.Handle, _channelID, count, isCountUp);
+            error = VELROLINImport.VELROLIN_CI_SetCounterParamet(_device.Handle, _channelID, count, direction);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -161,7 +161,7 @@ namespace VELROLIN
             {
                 // LevelPolarity.None turns the pause trigger off; the None polarity value is still
                 // passed along with the off flag.
-                bool isUsing = (EdgeCounting.Pause.ActivePolarity == LevelPolarity.None) ? false : true;
+                bool isUsing = EdgeCounting.Pause.ActivePolarity != LevelPolarity.None;
                 error = VELROLINImport.VELROLIN_CI_SetPauseTriggerLevel(_device.Handle, _channelID, Convert.ToByte(isUsing), (int)EdgeCounting.Pause.ActivePolarity);//设备暂停触发，暂停之后，计数不会改变
                 if (0 != error)
                 {

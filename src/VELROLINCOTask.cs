@@ -91,9 +91,9 @@ namespace VELROLIN
             {
                 //任务开始之后方可实时更新脉冲信息
                 uint highTicks = 0, lowTicks = 0;
-                // 1e8 is the tick rate used to turn times and frequency into ticks; Start uses the
-                // same value.
-                pulse.ToHighLowTick(1e8, out highTicks, out lowTicks);
+                // The board clock is the tick rate used to turn times and frequency into ticks;
+                // Start uses the same value.
+                pulse.ToHighLowTick(_device.BoardClockRate, out highTicks, out lowTicks);
                 error = VELROLINImport.VELROLIN_CO_SetFrequency(_device.Handle, _channelID, highTicks, lowTicks);
                 if (0 != error)
                 {
@@ -118,10 +118,9 @@ namespace VELROLIN
         public void Start()
         {
             int error = 0;
-            int highValue = 0;
             // With the pause trigger off, LowLevel is sent so that a real level goes to the driver;
             // Pause.ActivePolarity stays as the caller set it.
-            bool isUsing = (Pause.ActivePolarity == LevelPolarity.None) ? false : true;
+            bool isUsing = Pause.ActivePolarity != LevelPolarity.None;
             LevelPolarity polarity = isUsing ? Pause.ActivePolarity : LevelPolarity.LowLevel;
             error = VELROLINImport.VELROLIN_CO_SetPauseTriggerLevel(Device.Handle, _channelID, Convert.ToByte(isUsing), (int)polarity);//设备暂停触发，暂停之后，计数不会改变
             if (0 != error)
@@ -137,7 +136,7 @@ namespace VELROLIN
                 throw new JYDriverException(JYDriverExceptionPublic.InvalidParameter, "must be write pulse first");
             }
 
-            _pulse.ToHighLowTick(1e8, out highTicks, out lowTicks);
+            _pulse.ToHighLowTick(_device.BoardClockRate, out highTicks, out lowTicks);
             //设置计数频率
             error = VELROLINImport.VELROLIN_CO_SetFrequency(_device.Handle, _channelID, highTicks, lowTicks);
             if (0 != error)
@@ -146,8 +145,7 @@ namespace VELROLIN
             }
 
             //设置计数个数
-            highValue = _pulse.Count;
-            error = VELROLINImport.VELROLIN_CO_SetCounterParamet(_device.Handle, _channelID, highValue, (int)_idleState);
+            error = VELROLINImport.VELROLIN_CO_SetCounterParamet(_device.Handle, _channelID, _pulse.Count, (int)_idleState);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -288,15 +286,11 @@ namespace VELROLIN
                     lowTicks = (uint)Param2;
                     break;
                 case COPulseType.HighLowTime:
-                    // ReSharper disable once RedundantCast
                     highTicks = (uint)Math.Round(timebase * Param1);
-                    // ReSharper disable once RedundantCast
                     lowTicks = (uint)Math.Round(timebase * Param2);
                     break;
                 case COPulseType.DutyCycleFrequency:
-                    // ReSharper disable once RedundantCast
                     highTicks = (uint)Math.Round((timebase / Param1) * Param2);
-                    // ReSharper disable once RedundantCast
                     lowTicks = (uint)Math.Round(timebase / Param1) - highTicks;
                     break;
                 default:
