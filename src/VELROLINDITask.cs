@@ -166,7 +166,7 @@ namespace VELROLIN
             }
             // The line buffer is dropped so the next Start builds it again from the current
             // Channels.
-            _channelID = null;
+            _lines = null;
             GC.Collect();
         }
         /// <summary>
@@ -188,7 +188,7 @@ namespace VELROLIN
                 {
                     throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
                 }
-                readValue = (_allLineValues[0] == 1 ? true : false);
+                readValue = _allLineValues[0] == 1;
             }
             else
             {
@@ -217,7 +217,7 @@ namespace VELROLIN
             // One entry per added channel is filled, in the order of Channels.
             for (int i = 0; i < Channels.Count; i++)
             {
-                readValues[i] = (_allLineValues[i] == 1 ? true : false);
+                readValues[i] = _allLineValues[i] == 1;
             }
         }
         #endregion
@@ -234,23 +234,23 @@ namespace VELROLIN
             }
             // The byte array is reused when its size still matches, and rebuilt only when the
             // channel count has changed.
-            if (_channelID == null || _channelID.Length != Channels.Count)
+            if (_lines == null || _lines.Length != Channels.Count)
             {
-                _channelID = new Byte[Channels.Count];
+                _lines = new Byte[Channels.Count];
             }
             for (int i = 0; i < Channels.Count; i++)
             {
                 // The order of lines sent to the driver follows the order of Channels.
-                _channelID[i] = (byte)(Channels[i].LineNum);
+                _lines[i] = (byte)(Channels[i].LineNum);
             }
-            error |= VELROLINImport.VELROLIN_DI_AddLines(_device.Handle, _channelID, (UInt32)Channels.Count);
+            error = VELROLINImport.VELROLIN_DI_AddLines(_device.Handle, _lines, (UInt32)Channels.Count);
             return error;
         }
         #endregion
 
         #region privated field
         private VELROLINDevice _device;
-        private byte[] _channelID;
+        private byte[] _lines;
         private bool _isStart;
         byte[] _allLineValues = new byte[16];
         #endregion

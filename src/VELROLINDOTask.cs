@@ -144,7 +144,7 @@ namespace VELROLIN
             // Values buffered before Start are written to every line first, so the outputs start
             // at the levels already set, zero by default. The buffer is kept by line number and
             // sent in the order of the added lines.
-            error = VELROLINImport.VELROLIN_DO_WriteSinglePoint(_device.Handle, Array.ConvertAll(_channelID, l => _writeAllPoint[l]), -1);
+            error = VELROLINImport.VELROLIN_DO_WriteSinglePoint(_device.Handle, Array.ConvertAll(_lines, l => _writeAllPoint[l]), -1);
             if (0 != error)
             {
                 throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -172,7 +172,7 @@ namespace VELROLIN
             }
             // The line buffer is dropped so the next Start builds it again; values in
             // _writeAllPoint are kept.
-            _channelID = null;
+            _lines = null;
             GC.Collect();
         }
 
@@ -223,7 +223,7 @@ namespace VELROLIN
             }
             if (_isStart)
             {
-                error = VELROLINImport.VELROLIN_DO_WriteSinglePoint(_device.Handle, Array.ConvertAll(_channelID, l => _writeAllPoint[l]), -1);
+                error = VELROLINImport.VELROLIN_DO_WriteSinglePoint(_device.Handle, Array.ConvertAll(_lines, l => _writeAllPoint[l]), -1);
                 if (0 != error)
                 {
                     throw new JYDriverException(error, JYError.GetErrorCodeMessage(error));
@@ -241,16 +241,16 @@ namespace VELROLIN
             {
                 throw new JYDriverException(JYDriverExceptionPublic.NoChannelAdded, "NoChannelAdded!");
             }
-            if (_channelID == null || _channelID.Length != Channels.Count)
+            if (_lines == null || _lines.Length != Channels.Count)
             {
-                _channelID = new Byte[Channels.Count];
+                _lines = new Byte[Channels.Count];
             }
 
             for (int i = 0; i < Channels.Count; i++)
             {
-                _channelID[i] = (byte)(Channels[i].LineNum);
+                _lines[i] = (byte)(Channels[i].LineNum);
             }
-            error = VELROLINImport.VELROLIN_DO_AddLines(_device.Handle, _channelID, (UInt32)Channels.Count);
+            error = VELROLINImport.VELROLIN_DO_AddLines(_device.Handle, _lines, (UInt32)Channels.Count);
 
             return error;
         }
@@ -260,7 +260,7 @@ namespace VELROLIN
         private VELROLINDevice _device;
         private byte _singleLine;
         private bool _isStart;
-        private byte[] _channelID;
+        private byte[] _lines;
         private byte[] _writeAllPoint = new byte[16];
         #endregion
         ~VELROLINDOTask()
