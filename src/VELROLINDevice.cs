@@ -72,10 +72,10 @@ namespace VELROLIN
         /// <param name="cardNum">设备号，0-n</param>
         private VELROLINDevice(ushort cardNum)
         {
-            IntPtr disHandle = IntPtr.Zero;
+            IntPtr handle = IntPtr.Zero;
 
             //硬件初始化
-            if (VELROLINImport.VELROLIN_Open(ref disHandle) < 0)
+            if (VELROLINImport.VELROLIN_Open(ref handle) < 0)
             {
                 // The handle stays zero on failure, so Release on this object would return early.
                 _handle = IntPtr.Zero;
@@ -83,7 +83,7 @@ namespace VELROLIN
             }
 
             _cardnumber = cardNum;
-            _handle = disHandle;
+            _handle = handle;
         }
 
         /// <summary>
@@ -94,16 +94,16 @@ namespace VELROLIN
         /// <param name="cardName">设备别名</param>
         private VELROLINDevice(string cardName)
         {
-            IntPtr disHandle = IntPtr.Zero;
+            IntPtr handle = IntPtr.Zero;
             //硬件初始化
-            if (VELROLINImport.VELROLIN_OpenByName(cardName, ref disHandle) < 0)
+            if (VELROLINImport.VELROLIN_OpenByName(cardName, ref handle) < 0)
             {
                 // The handle stays zero on failure, so Release on this object would return early.
                 _handle = IntPtr.Zero;
                 throw new Exception("Device Inital Failed,Please Check Device AliasName or Device Driver！");
             }
             _cardName = cardName;
-            _handle = disHandle;
+            _handle = handle;
         }
 
         /// <summary>
