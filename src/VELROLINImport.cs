@@ -260,19 +260,19 @@ namespace VELROLIN
         /// unmoved for the duration of the call.
         /// </summary>
         [DllImport(ZALBERIO_DLL_FILE_NAME, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int VELROLIN_AO_WriteData(IntPtr hDevice, IntPtr dataBuffer, uint dataLength, int timeOut, out uint actualReadLength);
+        public static extern int VELROLIN_AO_WriteData(IntPtr hDevice, IntPtr dataBuffer, uint dataLength, int timeOut, out uint actualWriteLength);
 
         [DllImport(ZALBERIO_DLL_FILE_NAME, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int VELROLIN_AO_WriteData(IntPtr hDevice, [In, Out] double[] dataBuffer, uint dataLength, int timeOut, out uint actualReadLength);
+        public static extern int VELROLIN_AO_WriteData(IntPtr hDevice, [In, Out] double[] dataBuffer, uint dataLength, int timeOut, out uint actualWriteLength);
 
         /// <summary>
         /// Raw 16-bit variant of the analog-output write.
         /// </summary>
         [DllImport(ZALBERIO_DLL_FILE_NAME, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int VELROLIN_AO_WriteRawData(IntPtr hDevice, [In, Out] Int16[] dataBuffer, uint dataLength, int timeOut, out uint actualReadLength);
+        public static extern int VELROLIN_AO_WriteRawData(IntPtr hDevice, [In, Out] Int16[] dataBuffer, uint dataLength, int timeOut, out uint actualWriteLength);
 
         [DllImport(ZALBERIO_DLL_FILE_NAME, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int VELROLIN_AO_WriteRawData(IntPtr hDevice, [In, Out] IntPtr dataBuffer, uint dataLength, int timeOut, out uint actualReadLength);
+        public static extern int VELROLIN_AO_WriteRawData(IntPtr hDevice, [In, Out] IntPtr dataBuffer, uint dataLength, int timeOut, out uint actualWriteLength);
 
         /// <summary>
         /// Writes a single value to the given channel.
@@ -321,7 +321,7 @@ namespace VELROLIN
         /// The trigger edge is given first and the source second.
         /// </summary>
         [DllImport(ZALBERIO_DLL_FILE_NAME, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int VELROLIN_AO_SetDigitalStartTrigger(IntPtr hDevice, int triggerEdge, int trigegrSrc);
+        public static extern int VELROLIN_AO_SetDigitalStartTrigger(IntPtr hDevice, int triggerEdge, int triggerSrc);
 
         /// <summary>
         /// Exports the trigger signal to the given destination.
