@@ -220,8 +220,7 @@ namespace VELROLIN
                 int c = (int)_device.AOChannelCount;
                 for (int i = 0; i < c; i++)
                 {
-                    AOChannel channel = new AOChannel(i);
-                    Channels.Add(channel);
+                    Channels.Add(new AOChannel(i));
                 }
                 return;
             }

@@ -218,8 +218,7 @@ namespace VELROLIN
                 Channels.Clear();
                 for (int i = 0; i < this._device.SEChannelCount; i++)
                 {
-                    AIChannel channel = new AIChannel(i, rangeLow, rangeHigh);
-                    Channels.Add(channel);
+                    Channels.Add(new AIChannel(i, rangeLow, rangeHigh));
                 }
                 return;
             }
@@ -228,10 +227,9 @@ namespace VELROLIN
                 throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid, "ChannelNumberParameterInvalid");
             }
 
-            AIChannel aiChannel = new AIChannel(chnId, rangeLow, rangeHigh);
             // Duplicate ids are not rejected, and the list order becomes the channel order sent to
             // the device.
-            Channels.Add(aiChannel);
+            Channels.Add(new AIChannel(chnId, rangeLow, rangeHigh));
         }
 
         /// <summary>
@@ -253,8 +251,7 @@ namespace VELROLIN
                     throw new JYDriverException(JYDriverExceptionPublic.ChannelNumberParameterInvalid, "ChannelNumberParameterInvalid");
                 }
 
-                AIChannel aiChannel = new AIChannel(chnId, rangeLow, rangeHigh);
-                Channels.Add(aiChannel);
+                Channels.Add(new AIChannel(chnId, rangeLow, rangeHigh));
             }
         }
 
@@ -277,8 +274,7 @@ namespace VELROLIN
 
                 // rangeLow and rangeHigh are indexed by chnsId's positions, so they must be at
                 // least as long as chnsId.
-                AIChannel aiChannel = new AIChannel(chnsId[i], rangeLow[i], rangeHigh[i]);
-                Channels.Add(aiChannel);
+                Channels.Add(new AIChannel(chnsId[i], rangeLow[i], rangeHigh[i]));
             }
         }
 
